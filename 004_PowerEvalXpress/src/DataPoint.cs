@@ -3,7 +3,7 @@ namespace Power_EvalXpress;
 /// <summary>
 /// Mutable three-value point; coordinates left unset stay at 0.0.
 /// </summary>
-public class DataPoint1
+public class DataPoint
 {
     public double X { get; set; }
     public double Y { get; set; }
