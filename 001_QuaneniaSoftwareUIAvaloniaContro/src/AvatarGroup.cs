@@ -6,12 +6,9 @@ using Avalonia.Controls.Primitives;
 using Avalonia.Data;
 using Avalonia.Layout;
 using Avalonia.Utilities;
-using QuaneniaSoftware.Properties.Fundamentals;
 using QuaneniaSoftware.UI.Avalonia;
 using QuaneniaSoftware.UI.Avalonia.Controls.Automation.Peers;
 using QuaneniaSoftware.UI.Avalonia.Controls.Primitives;
-using QuaneniaSoftware.UI.Avalonia.Media;
-using QuaneniaSoftware.UI.Avalonia.Themes;
 
 namespace QuaneniaSoftware.UI.Avalonia.Controls {
 	/// <summary>

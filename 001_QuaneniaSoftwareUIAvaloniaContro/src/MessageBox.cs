@@ -1,4 +1,3 @@
-using QuaneniaSoftware.UI.Avalonia.Themes;
 using Avalonia;
 using Avalonia.Controls;
 using Avalonia.Layout;

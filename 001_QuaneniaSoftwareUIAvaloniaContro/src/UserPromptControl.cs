@@ -18,6 +18,7 @@ using Avalonia.Controls.Primitives;
 using Avalonia.Controls.Templates;
 using Avalonia.Data;
 using Avalonia.Input;
+using Avalonia.Input.Platform;
 using Avalonia.LogicalTree;
 using Avalonia.Media;
 using Avalonia.Styling;
@@ -1020,7 +1021,7 @@ public class UserPromptControl : HeaderedContentControl {
   /// </summary>
   /// <param name="sender">The sender of the event.</param>
   /// <param name="e">The event data.</param>
-  private void ReceivedFocus(object sender, GotFocusEventArgs e) {
+  private void ReceivedFocus(object sender, FocusChangedEventArgs e) {
     // Default-button focusing happens only once per instance.
     if (this.hasReceivedInitialFocus) {
       return;

@@ -41,7 +41,7 @@ public class UserPromptWindow : Window
 		if (OperatingSystem.IsWindows())
 			this.ShowInTaskbar = false;
 		else if (OperatingSystem.IsLinux())
-			this.SystemDecorations = SystemDecorations.None;
+			this.WindowDecorations = WindowDecorations.None;
 		this.UseLayoutRounding = true;
 		this.WindowStartupLocation = WindowStartupLocation.CenterScreen;
 
@@ -53,7 +53,7 @@ public class UserPromptWindow : Window
 		// A custom title bar is built on Windows and whenever the platform's full decorations are
 		// absent (Linux sets them to None), so the prompt always has a visible title and close
 		// button.
-		if ((OperatingSystem.IsWindows()) || (!this.SystemDecorations.HasFlag(SystemDecorations.Full)))
+		if ((OperatingSystem.IsWindows()) || (!this.WindowDecorations.HasFlag(WindowDecorations.Full)))
 		{
 			var titleBlock = new TextBlock();
 			titleBlock.IsHitTestVisible = false;

@@ -3,13 +3,13 @@ namespace QuaneniaSoftware.UI.Avalonia.Controls.Primitives;
 using System;
 using QuaneniaSoftware.UI.Avalonia.Controls;
 using QuaneniaSoftware.Extensions;
-using Avalonia;
-using Avalonia.Controls;
-using Avalonia.Controls.Primitives;
-using Avalonia.Input;
-using Avalonia.Layout;
-using Avalonia.Threading;
-using Avalonia.VisualTree;
+using global::Avalonia;
+using global::Avalonia.Controls;
+using global::Avalonia.Controls.Primitives;
+using global::Avalonia.Input;
+using global::Avalonia.Layout;
+using global::Avalonia.Threading;
+using global::Avalonia.VisualTree;
 
 /// <summary>
 /// Provides an adorner that positions a <see cref="Badge"/> relative to the element being adorned.
