@@ -377,7 +377,7 @@ namespace Power_EvalXpress
             // 1-byte command passes 7 and a 2-byte command passes 15.
             numBytes = Conversions.ToInteger(Operators.SubtractObject(Operators.MultiplyObject(8, md_Declarations.Reg[regadd, 2]), 1));
             // Name is "0" and is never changed here, so the device argument is always 0.
-            I2C_Flag = md_Aardvark_ADI.I2C(Conversions.ToInteger(Name), regadd, "R", numBytes, 0, ref RegData);
+            I2C_Flag = md_Aardvark_RALDAREN.I2C(Conversions.ToInteger(Name), regadd, "R", numBytes, 0, ref RegData);
             if (I2C_Flag)
             {
                 TxbxDataHex = Conversion.Hex(RegData);
@@ -392,7 +392,7 @@ namespace Power_EvalXpress
             string tempStr = "";
             Tbx_dataBlockTxt = "";
             int len = 0;
-            md_Aardvark_ADI.block_read_write(Conversions.ToInteger(Name), regadd, "R", ref block_data_array, ref len);
+            md_Aardvark_RALDAREN.block_read_write(Conversions.ToInteger(Name), regadd, "R", ref block_data_array, ref len);
             // The loop runs only when the count byte is neither 0 nor 0xFF. Otherwise the block
             // text is cleared.
             if ((block_data_array[0] != 0) & !(block_data_array[0] == 0xFF))
@@ -474,7 +474,7 @@ namespace Power_EvalXpress
             RegDataStr = Tbx_dataBlockTxt;
             if (Conversions.ToBoolean(Operators.OrObject(Operators.ConditionalCompareObjectEqual(md_Declarations.Reg[Reg_Selected, 1], "RW", false), Operators.ConditionalCompareObjectEqual(md_Declarations.Reg[Reg_Selected, 1], "WO", false))))
             {
-                I2C_Flag = md_Aardvark_ADI.I2C(Conversions.ToInteger(Name), Reg_Selected, "W", numBytes, 0, ref RegData);
+                I2C_Flag = md_Aardvark_RALDAREN.I2C(Conversions.ToInteger(Name), Reg_Selected, "W", numBytes, 0, ref RegData);
             }
             else if (Conversions.ToBoolean(Operators.OrObject(Operators.ConditionalCompareObjectEqual(md_Declarations.Reg[Reg_Selected, 1], "B", false), Operators.ConditionalCompareObjectEqual(md_Declarations.Reg[Reg_Selected, 1], "BR", false))))
             {
@@ -484,7 +484,7 @@ namespace Power_EvalXpress
             {
                 // Every access type other than RW, WO, B and BR goes here, which includes "S".
                 // RegData is still passed, but it travels with the "S" mode.
-                I2C_Flag = md_Aardvark_ADI.I2C(Conversions.ToInteger(Name), Reg_Selected, "S", numBytes, 0, ref RegData);
+                I2C_Flag = md_Aardvark_RALDAREN.I2C(Conversions.ToInteger(Name), Reg_Selected, "S", numBytes, 0, ref RegData);
             }
 
             // The confirmation box appears only when GUI_settings[0] is 1. It is shown whatever
@@ -603,7 +603,7 @@ namespace Power_EvalXpress
                 arrindex += 1;
             }
             int MaxBytes = 32;
-            md_Aardvark_ADI.block_read_write(Conversions.ToInteger(Name), regadd, "W", ref TempArray, ref MaxBytes);
+            md_Aardvark_RALDAREN.block_read_write(Conversions.ToInteger(Name), regadd, "W", ref TempArray, ref MaxBytes);
         }
 
         // Data Hex TextChanged

@@ -1,6 +1,9 @@
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Collections.Specialized;
 using System.Linq;
+using Avalonia.Media;
+using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 
 namespace Power_EvalXpress;
@@ -12,6 +15,23 @@ namespace Power_EvalXpress;
 public partial class RootViewModelADP1055 : RootViewModel
 {
     public ObservableCollection<EntityStruct> FooterItems { get; } = new ObservableCollection<EntityStruct>();
+
+    /// <summary>
+    /// Names of the settings md_Conversion.Set_Val queued while a page is loaded; Apply writes them.
+    /// </summary>
+    public List<string> ChangedRegisterValue { get; } = new List<string>();
+
+    /// <summary>
+    /// Backgrounds of the Apply and Save-to-EEPROM buttons; Set_Val paints them red while changes
+    /// wait.
+    /// </summary>
+    [ObservableProperty]
+    private IBrush _applyChangeBG = ButtonBackground;
+
+    [ObservableProperty]
+    private IBrush _eEPROMBtnBG = ButtonBackground;
+
+    private static readonly IBrush ButtonBackground = new SolidColorBrush(Color.Parse("#1560BD"));
 
     public RootViewModelADP1055()
     {

@@ -625,10 +625,10 @@ public partial class md_Conversion
     public static void unmask_all(int id)
     {
         int write_length = 32;
-        md_Aardvark_ADI.block_read_write(id, 244, "W", ref md_Declarations.cmd_mask_unlock_all, ref write_length);
+        md_Aardvark_RALDAREN.block_read_write(id, 244, "W", ref md_Declarations.cmd_mask_unlock_all, ref write_length);
 
         write_length = 22;
-        md_Aardvark_ADI.block_read_write(id, 245, "W", ref md_Declarations.ext_cmd_mask_unlock_all, ref write_length);
+        md_Aardvark_RALDAREN.block_read_write(id, 245, "W", ref md_Declarations.ext_cmd_mask_unlock_all, ref write_length);
     }
 
     public static void refresh_current_form()

@@ -27,7 +27,7 @@ namespace Power_EvalXpress
             string str, fileName;
             string[] pArray = new string[2];
 
-            fileName = System.AppDomain.CurrentDomain.BaseDirectory + "Restricted\\Registers\\ADP1055RegList.rin";
+            fileName = System.IO.Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "Restricted", "Registers", "ADP1055RegList.rin");
             System.IO.StreamReader MyReader = new System.IO.StreamReader(fileName);
 
             i = 0;
@@ -79,7 +79,7 @@ namespace Power_EvalXpress
 
             }
 
-            fileName = System.AppDomain.CurrentDomain.BaseDirectory + "Restricted\\Registers\\ADP1055RegList.bin";
+            fileName = System.IO.Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "Restricted", "Registers", "ADP1055RegList.bin");
             System.IO.StreamReader MyReader1 = new System.IO.StreamReader(fileName);
 
             i = 0;
@@ -115,7 +115,7 @@ namespace Power_EvalXpress
             string[] pArray = new string[2];
 
 
-            fileName = System.AppDomain.CurrentDomain.BaseDirectory + "Restricted\\Registers\\freq.csv";
+            fileName = System.IO.Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "Restricted", "Registers", "freq.csv");
             System.IO.StreamReader MyReader = new System.IO.StreamReader(fileName);
 
             i = 0;
