@@ -87,9 +87,9 @@ namespace Power_EvalXpress
             k = MyReader1.ReadLine();
 
 
-            // Exactly 37 lines are read, filling Board_Name rows 0 to 36. Each line holds a name
+            // Exactly 38 lines are read, filling Board_Name rows 0 to 37. Each line holds a name
             // and a unit, separated by a comma.
-            while (i != 37)
+            while (i != 38)
             {
                 pArray = Microsoft.VisualBasic.Strings.Split(k, ",", -1, Microsoft.VisualBasic.CompareMethod.Binary);
 
@@ -1670,19 +1670,19 @@ namespace Power_EvalXpress
                         {
 
                             ss = ss + "00" + Conversion.Hex(md_Declarations.SMB_Val[j, id]);
-                            checksum += Conversion.Int(md_Declarations.SMB_Val[j, id]);
+                            checksum += (md_Declarations.SMB_Val[j, id] >> 8) + (md_Declarations.SMB_Val[j, id] & 255);
 
                         }
                         else if (md_Declarations.SMB_Val[j, id] < 4096)
                         {
                             ss = ss + "0" + Conversion.Hex(md_Declarations.SMB_Val[j, id]);
-                            checksum += Conversion.Int(md_Declarations.SMB_Val[j, id]);
+                            checksum += (md_Declarations.SMB_Val[j, id] >> 8) + (md_Declarations.SMB_Val[j, id] & 255);
                         }
                         else
                         {
 
                             ss += Conversion.Hex(md_Declarations.SMB_Val[j, id]);
-                            checksum += Conversion.Int(md_Declarations.SMB_Val[j, id]);
+                            checksum += (md_Declarations.SMB_Val[j, id] >> 8) + (md_Declarations.SMB_Val[j, id] & 255);
                         }
                     }
 
