@@ -391,6 +391,14 @@ namespace Welrevex
 		/// This function retrieves the serial port registery key by the vendor id and product id.
 		/// The return value is the list of COMM Ports that are open.
 		/// </remarks>
+		/// <summary>
+		/// CDC ports of the newer board generation (CDCAdapter.GetNewAvailableDevices).
+		/// </summary>
+		public String[] GetNewAvailableDevices()
+		{
+		    return new CDCAdapter().GetNewAvailableDevices();
+		}
+
 		public String[] GetAvailableDevices()
 		{
 		    // CDC names come first, then HID names. Open tells the two kinds apart only by a COM
@@ -1331,6 +1339,76 @@ namespace Welrevex
 		    data.CopyTo(combined, commandSend.Length);
 
 			return this.SendAndReceiveMessage(combined, combined.Length).Status;
+		}
+
+		/// <summary>
+		/// SMBus target address used by ReadWordV1 and WriteWordV1 (I2C interface 0).
+		/// </summary>
+		public byte _smbusDeviceAddr;
+
+		/// <summary>
+		/// SMBus Read Word: the two bytes of register reg at _smbusDeviceAddr, low byte first.
+		/// </summary>
+		public ResponseStatus ReadWordV1(out ushort data, byte reg)
+		{
+			I2CResponse response = this.I2CRead(0, this._smbusDeviceAddr, 2, reg);
+			data = 0;
+			if (response.Status == ResponseStatus.SuccessfulResponse && response.Data != null && response.Data.Length >= 2)
+			{
+				data = (ushort)(response.Data[0] | response.Data[1] << 8);
+			}
+			return response.Status;
+		}
+
+		/// <summary>
+		/// SMBus Write Word: register reg, then the low and high byte of data.
+		/// </summary>
+		public ResponseStatus WriteWordV1(ushort data, byte reg)
+		{
+			return this.I2CWrite(0, this._smbusDeviceAddr, new byte[] { reg, (byte)data, (byte)(data >> 8) });
+		}
+
+		/// <summary>
+		/// SMBALERT line state: the GPIO interface's pin, active low.
+		/// </summary>
+		public ResponseStatus ReadSMBusAlert(out SMBAlertRepsonse response, int gpioInterfaceNo)
+		{
+			GpioResponse gpio = this.GpioRead((byte)gpioInterfaceNo);
+			response = new SMBAlertRepsonse { Status = gpio.Status, Alert = gpio.Status == ResponseStatus.SuccessfulResponse && (gpio.Data & 1) == 0 };
+			return gpio.Status;
+		}
+
+		/// <summary>
+		/// Reads the SMBus Alert Response Address (0x0C): the alerting device answers with its
+		/// address in the upper seven bits of the first byte.
+		/// </summary>
+		public ResponseStatus ReadARA(out ARARepsonse response, int length)
+		{
+			I2CResponse read = this.I2CRead(0, 0x0C, (byte)length);
+			response = new ARARepsonse { Status = read.Status };
+			if (read.Status == ResponseStatus.SuccessfulResponse && read.Data != null && read.Data.Length > 0)
+			{
+				response.Address = (byte)(read.Data[0] >> 1);
+			}
+			return read.Status;
+		}
+
+		/// <summary>
+		/// Result of ReadSMBusAlert.
+		/// </summary>
+		public class SMBAlertRepsonse
+		{
+			public ResponseStatus Status;
+			public bool Alert;
+		}
+
+		/// <summary>
+		/// Result of ReadARA: the 7-bit address of the alerting device.
+		/// </summary>
+		public class ARARepsonse
+		{
+			public ResponseStatus Status;
+			public byte Address;
 		}
 		#endregion
 
@@ -2939,7 +3017,15 @@ namespace Welrevex
             /// <summary>
             /// Host cannot open Bridge Module.
             /// </summary>
-			ComPortUnavailable = -6
+			ComPortUnavailable = -6,
+            /// <summary>
+            /// Same as SuccessfulResponse.
+            /// </summary>
+			SUCCESS = SuccessfulResponse,
+            /// <summary>
+            /// No exchange took place (callers' initial value).
+            /// </summary>
+			Unknown = -7
 		}
 		#endregion
 	}

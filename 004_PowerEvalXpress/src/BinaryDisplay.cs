@@ -193,6 +193,11 @@ namespace Power_EvalXpress
             set => SetValue(IndexProperty, value);
         }
 
+        /// <summary>
+        /// Drawn with CheckBox's theme (a derived control has no theme of its own).
+        /// </summary>
+        protected override Type StyleKeyOverride => typeof(CheckBox);
+
 
         /// <summary>
         /// Reports the change only when the direct parent is a BinaryDisplay. A switch used

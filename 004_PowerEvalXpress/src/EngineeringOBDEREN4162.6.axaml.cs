@@ -5,22 +5,24 @@ using Avalonia.Data;
 using Avalonia.Interactivity;
 using Avalonia.Layout;
 using Avalonia.Markup.Xaml;
-using Material.Icons;
 using System.Runtime.CompilerServices;
 
 namespace Power_EvalXpress;
 
 public partial class EngineeringOBDEREN4162 : UserControl
 {
-    private IDataTemplate CreateRegisterRowTemplate()
+    private IDataTemplate CreateRegisterRowTemplate(bool bindRW = true)
     {
         // Both template arguments are ignored, so every row is built the same way. The bindings
         // below resolve against the row's data context, which the items control sets to the
         // register item.
-        return new FuncDataTemplate<object>((_, _) => BuildRegisterRow());
+        return new FuncDataTemplate<object>((_, _) => BuildRegisterRow(bindRW));
     }
 
-    private Control BuildRegisterRow()
+    /// <summary>
+    /// bindRW gives the bit view the register address, which BinaryDisplay.RW_Map must hold.
+    /// </summary>
+    private Control BuildRegisterRow(bool bindRW)
     {
         var grid = new Grid
         {
@@ -80,7 +82,8 @@ public partial class EngineeringOBDEREN4162 : UserControl
         // Shares BinData two-way with the value box, so a value pushed by the bit view reaches the
         // item and also shows in the value box.
         binaryDisplay.Bind(BinaryDisplay.ValueProperty, new Binding("BinData") { Mode = BindingMode.TwoWay });
-        binaryDisplay.Bind(BinaryDisplay.RWProperty, new Binding("RegisterAdd"));
+        if (bindRW)
+            binaryDisplay.Bind(BinaryDisplay.RWProperty, new Binding("RegisterAdd"));
         grid.Children.Add(binaryDisplay);
 
         return grid;

@@ -12,7 +12,6 @@ using System.Diagnostics;
 using Power_EvalXpress.OBDEREN4162;
 using Avalonia.Media;
 using Avalonia.Platform.Storage;
-using Labcomm_Bridge;
 using Avalonia.Media.TextFormatting;
 using Avalonia.Controls.Mixins;
 
@@ -27,7 +26,7 @@ public partial class EngineeringOBDEREN4162 : UserControl
         Debug.WriteLine(e);
     }
 
-    private void TextBox_GotFocus(object sender, GotFocusEventArgs e)
+    private void TextBox_GotFocus(object sender, FocusChangedEventArgs e)
     {
         if (sender is TextBox textbox)
         {

@@ -7,7 +7,6 @@ using Avalonia.Platform;
 using Avalonia.Layout;
 using System.Collections.Generic;
 using Power_EvalXpress.OBDEREN4162;
-using Power_EvalXpress.UIElements;
 
 namespace Power_EvalXpress
 {

@@ -1,4 +1,4 @@
-using AnalogDevices.Labcomm_Bridge;
+using Welrevex;
 using System;
 using System.Threading;
 using Color = System.Drawing.Color;

@@ -1,0 +1,48 @@
+using Avalonia.Controls;
+using CommunityToolkit.Mvvm.ComponentModel;
+using Power_EvalXpress.OBDEREN4162;
+using Welrevex;
+
+namespace Power_EvalXpress;
+
+/// <summary>
+/// What the charger products share through the main window: the page shown last (activeTab, a
+/// FeatureList name), the built pages, and the battery's cell count and chemistry.
+/// </summary>
+public partial class MainWindowViewModel
+{
+    public static string activeTab;
+
+    public Control dashboardOBDEREN4162;
+    public Control jeitaOBDEREN4162;
+    public Control engineeringOBDEREN4162;
+
+    [ObservableProperty]
+    private string _cellCount = "";
+
+    [ObservableProperty]
+    private string _chemistry = "";
+
+    /// <summary>
+    /// Reads the chip's cell count (bits 0-3) and chemistry code (bits 8-11) from register 0x43.
+    /// </summary>
+    public void UpdateCellCntChem(ProductList product, RootViewModel root)
+    {
+        DriverOBDEREN4162 driver = product switch
+        {
+            ProductList.OBDEREN4162 => (root as RootViewModelOBDEREN4162)?.driverInstance,
+            _ => null
+        };
+        if (driver != null && driver.ReadReg(0x43, out ushort chemCells) == Bridge.ResponseStatus.SUCCESS)
+        {
+            CellCount = (chemCells & 0x000F).ToString();
+            Chemistry = ((chemCells >> 8) & 0x000F).ToString();
+        }
+    }
+
+    partial void OnProductInstanceChanged(RootViewModel oldValue, RootViewModel newValue)
+    {
+        (oldValue as RootViewModelOBDEREN4162)?.driverInstance.DisconnectDevice();
+        (newValue as RootViewModelOBDEREN4162)?.ConnectDriver();
+    }
+}

@@ -1,0 +1,33 @@
+using CommunityToolkit.Mvvm.ComponentModel;
+
+namespace Power_EvalXpress.OBDEREN4162;
+
+/// <summary>
+/// Dashboard: what the driver knows about the bridge and the chip, and the battery's cell count
+/// and chemistry code read by MainWindowViewModel.UpdateCellCntChem.
+/// </summary>
+public partial class DashboardOBDEREN4162ViewModel : BaseViewModel
+{
+    private readonly RootViewModelOBDEREN4162 root;
+
+    [ObservableProperty] private string _connection = "";
+    [ObservableProperty] private string _chipAddress = "";
+    [ObservableProperty] private string _cellCount = "";
+    [ObservableProperty] private string _chemistry = "";
+
+    public DashboardOBDEREN4162ViewModel(RootViewModelOBDEREN4162 root)
+    {
+        this.root = root;
+        updateUI();
+    }
+
+    public void updateUI()
+    {
+        DriverOBDEREN4162 driver = root.driverInstance;
+        Connection = driver.IsConnected == ConnectionStatus.Connected ? "Connected" : "Disconnected (no USB bridge found)";
+        ChipAddress = driver.EvkitFound ? "0x" + driver.SlaveAddress.ToString("X2") : "-";
+        MainWindowViewModel main = DataContextLocator.windows[0] as MainWindowViewModel;
+        CellCount = string.IsNullOrEmpty(main?.CellCount) ? "-" : main.CellCount;
+        Chemistry = string.IsNullOrEmpty(main?.Chemistry) ? "-" : main.Chemistry;
+    }
+}
