@@ -20,7 +20,6 @@ using CommunityToolkit.Mvvm.Input;
 using NPOI.SS.UserModel;
 using NPOI.XSSF.UserModel;
 using System.Runtime.CompilerServices;
-using Power_EvalXpress.Dashboard.SMBus;
 using Power_EvalXpress.OBDEREN4015;
 using Avalonia.Platform;
 using Avalonia.Controls.Primitives;

@@ -5,28 +5,11 @@ using Avalonia.Layout;
 using Avalonia.Markup.Xaml;
 using Avalonia.Threading;
 using Avalonia.VisualTree;
-using static Power_EvalXpress.UsbFunctions;
 
 namespace Power_EvalXpress
 {
     public partial class EngineeringOBDEREN4015 : UserControl
     {
-        public EngineeringOBDEREN4015()
-        {
-
-            // In design mode the markup is loaded directly rather than through
-            // InitializeComponent.
-            if (Design.IsDesignMode)
-            {
-                AvaloniaXamlLoader.Load(this);
-
-            }
-            else
-            {
-                InitializeComponent();
-            }
-        }
-
         // Row template for a register: select button, name, address, value and bit view.
         private Control BuildRegisterRow()
         {

@@ -4,7 +4,6 @@ using Avalonia.Input;
 using System.Diagnostics;
 using System.Collections.Generic;
 using Avalonia.Controls.ApplicationLifetimes;
-using System.Windows.Input;
 using Avalonia.Interactivity;
 using Avalonia.Platform.Storage;
 using Power_EvalXpress.OBDEREN4015;
@@ -16,18 +15,13 @@ public partial class EngineeringOBDEREN4015 : UserControl
 {
     private EngineeringOBDEREN4015ViewModel engineeringOBDEREN4015ViewModel;
 
-    /// <summary>
-    /// Maps a register field's text to that register's description shown in the details box.
-    /// </summary>
-    private Dictionary<string, string> reg_details_dictionary;
-
 
     private void TextBox_PointerPressed(object sender, PointerPressedEventArgs e)
     {
         Debug.WriteLine(e);
     }
 
-    private void TextBox_GotFocus(object sender, GotFocusEventArgs e)
+    private void TextBox_GotFocus(object sender, FocusChangedEventArgs e)
     {
         var textBox = sender as TextBox;
         if (textBox != null)

@@ -1,5 +1,6 @@
 using Avalonia.Controls;
 using CommunityToolkit.Mvvm.ComponentModel;
+using Power_EvalXpress.OBDEREN4015;
 using Power_EvalXpress.OBDEREN4162;
 using Welrevex;
 
@@ -16,6 +17,8 @@ public partial class MainWindowViewModel
     public Control dashboardOBDEREN4162;
     public Control jeitaOBDEREN4162;
     public Control engineeringOBDEREN4162;
+    public Control dashboardOBDEREN4015;
+    public Control coulombCounterOBDEREN4015;
 
     [ObservableProperty]
     private string _cellCount = "";
@@ -24,13 +27,15 @@ public partial class MainWindowViewModel
     private string _chemistry = "";
 
     /// <summary>
-    /// Reads the chip's cell count (bits 0-3) and chemistry code (bits 8-11) from register 0x43.
+    /// Reads the chip's cell count (bits 0-3) and chemistry code (bits 8-11) from register 0x43,
+    /// the same on both chargers, through the root's driver.
     /// </summary>
     public void UpdateCellCntChem(ProductList product, RootViewModel root)
     {
-        DriverOBDEREN4162 driver = product switch
+        DriverOBDEREN4162 driver = root switch
         {
-            ProductList.OBDEREN4162 => (root as RootViewModelOBDEREN4162)?.driverInstance,
+            RootViewModelOBDEREN4162 root4162 => root4162.driverInstance,
+            RootViewModelOBDEREN4015 root4015 => root4015.driverInstance,
             _ => null
         };
         if (driver != null && driver.ReadReg(0x43, out ushort chemCells) == Bridge.ResponseStatus.SUCCESS)
@@ -43,6 +48,8 @@ public partial class MainWindowViewModel
     partial void OnProductInstanceChanged(RootViewModel oldValue, RootViewModel newValue)
     {
         (oldValue as RootViewModelOBDEREN4162)?.driverInstance.DisconnectDevice();
+        (oldValue as RootViewModelOBDEREN4015)?.driverInstance.DisconnectDevice();
         (newValue as RootViewModelOBDEREN4162)?.ConnectDriver();
+        (newValue as RootViewModelOBDEREN4015)?.ConnectDriver();
     }
 }

@@ -33,6 +33,11 @@ namespace Power_EvalXpress.OBDEREN4015
         /// </summary>
         public bool IsUILoaded;
         public bool OldDynamicallyAdjustcheckbox;
+        /// <summary>
+        /// Set while UpdateCoulombCounter shows the percent of the count it set, so the percent
+        /// box's change handler doesn't recompute the count from the rounded percent.
+        /// </summary>
+        private bool showingCount;
         #endregion
         #region Local Variable Declaration
         private RootViewModelOBDEREN4015 obderen4015;
@@ -129,6 +134,7 @@ namespace Power_EvalXpress.OBDEREN4015
                     // the division is floating point. When Q100 equals Q0 the result is Infinity
                     // or NaN rather than an exception.
                     dashboardOBDEREN4015.CoulombDataFill = (double)(ushort.Parse(QDecimalTextBox) - ushort.Parse(Q0DecimalTextBox)) / (ushort.Parse(Q100DecimalTextBox) - ushort.Parse(Q0DecimalTextBox)) * 100;
+                    showingCount = true;
                     QPercentTextBox = (Math.Round(dashboardOBDEREN4015.CoulombDataFill, 1).ToString("F1"));
                     // Text longer than four characters is cut to three. For example, "100.0"
                     // becomes "100".
@@ -136,6 +142,7 @@ namespace Power_EvalXpress.OBDEREN4015
                     {
                         QPercentTextBox = QPercentTextBox.Substring(0, 3);
                     }
+                    showingCount = false;
                 }
                 catch (Exception ex)
                 {
@@ -228,10 +235,10 @@ namespace Power_EvalXpress.OBDEREN4015
         {
             try
             {
-                // The display is set to the empty mark first, and that same text is written to the
-                // count register.
+                // The display is set to the empty mark first, and that count is written to the
+                // count register (as hex text, like every SetRegister call).
                 QDecimalTextBox = Q0DecimalTextBox;
-                obderen4015.driverInstance.SetRegister(QCOUNT, QDecimalTextBox);
+                obderen4015.driverInstance.SetRegister(QCOUNT, ushort.Parse(QDecimalTextBox).ToString("X4"));
             }
             catch (Exception ex)
             {
@@ -244,7 +251,8 @@ namespace Power_EvalXpress.OBDEREN4015
         {
             // Editing the percentage recomputes the displayed count between the empty and full
             // marks.
-            Update_QPercentTextBox();
+            if (!showingCount)
+                Update_QPercentTextBox();
         }
 
         partial void OnQ100LimitEnableCheckBoxChanged(bool oldValue, bool newValue)

@@ -339,5 +339,22 @@ namespace Power_EvalXpress.OBDEREN4162
         {
             Frequency = freq;
         }
+
+        /// <summary>
+        /// Register given as hex text ("14", "0D"), read with ReadReg; 0 when the read fails.
+        /// </summary>
+        public ushort GetURegister(string hex)
+        {
+            ReadReg(System.Convert.ToByte(hex, 16), out ushort data);
+            return data;
+        }
+
+        /// <summary>
+        /// Register and value given as hex text ("14", "0004"), written with WriteReg.
+        /// </summary>
+        public void SetRegister(string hex, string value)
+        {
+            WriteReg(System.Convert.ToByte(hex, 16), System.Convert.ToUInt16(value, 16));
+        }
     }
 }

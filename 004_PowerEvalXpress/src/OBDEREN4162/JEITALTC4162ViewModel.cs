@@ -22,13 +22,9 @@ public partial class JEITALTC4162ViewModel : BaseViewModel
     private const double GraphWidth = 1120;
     private const double GraphHeight = 470;
     private const double VoltageMax = 4.75;
-    private const double CurrentMax = 3.8;
-    // Board values the page has no setting for: the charge current sense resistor RSNSB, and a
-    // 10 kΩ NTC (B = 3380 K) biased by a 10 kΩ resistor.
-    private const double Rsnsb = 0.010;
+    // Board value the page has no setting for: a 10 kΩ NTC (B = 3380 K) biased by 10 kΩ.
     private const double NtcBeta = 3380;
     private const double KelvinAt25 = 298.15;
-    private const double ThermistorFullScale = 21829;
 
     /// <summary>
     /// Register and bit offset of each field: Jeita_tN a whole signed word, the others 5 bits.
@@ -44,6 +40,9 @@ public partial class JEITALTC4162ViewModel : BaseViewModel
     };
 
     private readonly DriverOBDEREN4162 driver;
+    // Full-scale thermistor code and charge current sense resistor RSNSB (Ω) of the chip's board.
+    private readonly double thermistorFullScale;
+    private readonly double rsnsb;
 
     [ObservableProperty] private string _jeita_t1 = "";
     [ObservableProperty] private string _jeita_t2 = "";
@@ -69,13 +68,15 @@ public partial class JEITALTC4162ViewModel : BaseViewModel
     [ObservableProperty] private Geometry _currentPath;
     [ObservableProperty] private Geometry _tempPath;
 
-    public JEITALTC4162ViewModel(RootViewModelOBDEREN4162 root) : this(root.driverInstance)
+    public JEITALTC4162ViewModel(RootViewModelOBDEREN4162 root) : this(root.driverInstance, 21829, 0.010)
     {
     }
 
-    protected JEITALTC4162ViewModel(DriverOBDEREN4162 driver)
+    protected JEITALTC4162ViewModel(DriverOBDEREN4162 driver, double thermistorFullScale, double rsnsb)
     {
         this.driver = driver;
+        this.thermistorFullScale = thermistorFullScale;
+        this.rsnsb = rsnsb;
         YAxis = Ticks(VoltageMax, "F2");
         CurrYAxis = Ticks(CurrentMax, "F1");
         updateUI();
@@ -123,30 +124,33 @@ public partial class JEITALTC4162ViewModel : BaseViewModel
         updateUI();
     }
 
-    private static double? ToValue(string name, int code)
+    // Top of the current axis: a little above full scale, 32 mV across RSNSB.
+    private double CurrentMax => 0.038 / rsnsb;
+
+    private double? ToValue(string name, int code)
     {
         if (name.StartsWith("Vcharge"))
             return code * 0.0125 + 3.8125;
         if (name.StartsWith("Icharge"))
-            return (code + 1) * 0.001 / Rsnsb;
-        // Thermistor code: RNTC / RBIAS = code / (21829 - code); beta model of the NTC.
-        if (code <= 0 || code >= ThermistorFullScale)
+            return (code + 1) * 0.001 / rsnsb;
+        // Thermistor code: RNTC / RBIAS = code / (full scale - code); beta model of the NTC.
+        if (code <= 0 || code >= thermistorFullScale)
             return null;
-        double ratio = code / (ThermistorFullScale - code);
+        double ratio = code / (thermistorFullScale - code);
         return 1 / (1 / KelvinAt25 + Math.Log(ratio) / NtcBeta) - 273.15;
     }
 
-    private static int? ToCode(string name, double value)
+    private int? ToCode(string name, double value)
     {
         int code;
         if (name.StartsWith("Vcharge"))
             code = (int)Math.Round((value - 3.8125) / 0.0125);
         else if (name.StartsWith("Icharge"))
-            code = (int)Math.Round(value * Rsnsb / 0.001 - 1);
+            code = (int)Math.Round(value * rsnsb / 0.001 - 1);
         else
         {
             double ratio = Math.Exp(NtcBeta * (1 / (value + 273.15) - 1 / KelvinAt25));
-            return (int)Math.Round(ThermistorFullScale * ratio / (1 + ratio));
+            return (int)Math.Round(thermistorFullScale * ratio / (1 + ratio));
         }
         return code >= 0 && code <= 0x1F ? code : null;
     }
