@@ -29,6 +29,7 @@ public partial class App : Application
         var viewModel = new MainWindowViewModel();
         DataContextLocator.windows.Clear();
         DataContextLocator.windows.Add(viewModel);
-        return new MainWindow { DataContext = viewModel };
+        md_Declarations.window = new MainWindow { DataContext = viewModel };
+        return md_Declarations.window;
     }
 }

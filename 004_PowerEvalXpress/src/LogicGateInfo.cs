@@ -2,9 +2,6 @@ using Avalonia.Media;
 using Avalonia.Threading;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
-using sdp1.Controls;
-using sdp1.Controls.Layout.Elements;
-using sdp1.Controls.Layout.Elements.Transient;
 using System;
 
 namespace Power_EvalXpress

@@ -1,7 +1,6 @@
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using Avalonia.Media.Imaging;
-using LowPowerMonitor;
 using System;
 using System.Collections.Generic;
 using System.Linq;

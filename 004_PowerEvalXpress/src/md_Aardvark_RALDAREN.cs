@@ -195,8 +195,8 @@ namespace Power_EvalXpress
 
         /// <summary>
         /// Takes the devices found by Find_Devices into Device_Address (every found device is
-        /// selected: the device tree's nodes are always checked). With none, the program runs in
-        /// simulation mode.
+        /// selected: the device tree's nodes are always checked) and reads the first one's command
+        /// masks. With none, the program runs in simulation mode.
         /// </summary>
         public static void Add_Devices()
         {
@@ -215,6 +215,10 @@ namespace Power_EvalXpress
             md_Declarations.Simulation_Mode = md_Declarations.Num_Dev == 0;
             md_Declarations.Selected_ID = 0;
             md_Declarations.Global_ID = 0;
+            // The command-mask blocks, which the settings and HEX files hold, as the device has them.
+            int length = 0;
+            block_read_write(0, 0xF4, "R", ref md_Declarations.pmb_cmd_reg[0], ref length);
+            block_read_write(0, 0xF5, "R", ref md_Declarations.ext_cmd_reg[0], ref length);
         }
 
         /// <summary>
