@@ -8,11 +8,6 @@ using Avalonia.Media;
 using Avalonia.Threading;
 using MsBox.Avalonia;
 using MsBox.Avalonia.Enums;
-using Power_EvalXpress.AutoSetup_SECTION;
-using Power_EvalXpress.ConfigProfile_SECTION;
-using Power_EvalXpress.Views;
-using Power_EvalXpress.Views.SetupGuide;
-using RootModule.MainModule.Fault;
 using SkiaSharp;
 using System.Text.Json;
 

@@ -194,7 +194,7 @@ namespace Power_EvalXpress
 
             // Paths are resolved against the executable's directory, so the file has to ship
             // beside the application.
-            string filePath = Path.Combine(baseDir, @"Restricted\Wizard\wizard_settings_misc.55s");
+            string filePath = Path.Combine(baseDir, "Restricted", "Wizard", "wizard_settings_misc.55s");
             md_Load_Save.Load_Settings_wizard(filePath, md_Declarations.Selected_ID, "Cmd");
         }
 
@@ -203,7 +203,7 @@ namespace Power_EvalXpress
         {
             string baseDir = System.AppContext.BaseDirectory;
 
-            string filePath = Path.Combine(baseDir, @"Restricted\Wizard\wizard_settings.55s");
+            string filePath = Path.Combine(baseDir, "Restricted", "Wizard", "wizard_settings.55s");
             md_Load_Save.Load_Settings_wizard(filePath, md_Declarations.Selected_ID, "Brd");
         }
 
@@ -213,7 +213,7 @@ namespace Power_EvalXpress
 
             string baseDir = System.AppContext.BaseDirectory;
 
-            string filePath = Path.Combine(baseDir, @"Restricted\Wizard\wizard_settings.55s");
+            string filePath = Path.Combine(baseDir, "Restricted", "Wizard", "wizard_settings.55s");
             md_Load_Save.Load_Settings_wizard(filePath, md_Declarations.Selected_ID, "Cmd");
         }
 

@@ -8,49 +8,12 @@ using MsBox.Avalonia;
 using System;
 using System.ComponentModel.Design;
 using System.Net.NetworkInformation;
-using static md_Declarations;
-using static Power_EvalXpress.AutoGenViewModel;
+using static Power_EvalXpress.md_Declarations;
 
 namespace Power_EvalXpress
 {
     public partial class AutoSetupViewModel : BaseViewModel
     {
-        [ObservableProperty]
-        private int _cmb4;
-
-        [ObservableProperty]
-        private int _cmb5;
-
-        [ObservableProperty]
-        private int _cmb6;
-
-        [ObservableProperty]
-        private int _cmbx_SW0;
-
-        [ObservableProperty]
-        private int _cmbx_SW1;
-        [ObservableProperty]
-        private int _cmbx_SW2;
-        [ObservableProperty]
-        private int _cmbx_SW3;
-
-        [ObservableProperty]
-        private int _cmbx_SR0;
-        [ObservableProperty]
-        private int _cmbx_SR1;
-
-        [ObservableProperty]
-        private bool _panel1Alert;
-
-        [ObservableProperty]
-        private bool _panel2Alert;
-
-        [ObservableProperty]
-        private bool _panel3Alert;
-
-        [ObservableProperty]
-        private bool _panel4Alert;
-
         /// <summary>
         /// The first change after construction only arms the flag, so loading the initial topology
         /// shows no prompt; every later change goes to TopoMessageBax with the new and old values.
@@ -356,6 +319,280 @@ namespace Power_EvalXpress
         {
             md_Declarations.Board_wiz[19, Conversions.ToInteger(Name)] = Convert.ToDouble(newValue);
             md_Conversion.Cal_Nom(Conversions.ToInteger(Name));
+        }
+
+        /// <summary>
+        /// Each editable component value is kept as text and written into column
+        /// Conversions.ToInteger(Name) of Board_wiz, so Name must hold an integer string or every
+        /// change handler throws.
+        /// </summary>
+        partial void OnC2InputChanged(string oldValue, string newValue)
+        {
+            md_Declarations.Board_wiz[18, Conversions.ToInteger(Name)] = Convert.ToDouble(newValue);
+            // Nominal values are recalculated after every single field change, so Board_wiz must
+            // already hold the new value before Cal_Nom runs.
+            md_Conversion.Cal_Nom(Conversions.ToInteger(Name));
+        }
+
+        /// <summary>
+        /// Row 16 of Board_wiz; the L2 pair is stored with ESR in row 16 and inductance in row 17,
+        /// the reverse of the row order used for C1 and C2.
+        /// </summary>
+        partial void OnL2ESRnputChanged(string oldValue, string newValue)
+        {
+            md_Declarations.Board_wiz[16, Conversions.ToInteger(Name)] = Convert.ToDouble(newValue);
+            md_Conversion.Cal_Nom(Conversions.ToInteger(Name));
+        }
+
+        partial void OnL2InputChanged(string oldValue, string newValue)
+        {
+            md_Declarations.Board_wiz[17, Conversions.ToInteger(Name)] = Convert.ToDouble(newValue);
+            md_Conversion.Cal_Nom(Conversions.ToInteger(Name));
+        }
+
+        partial void OnC1ESRInputChanged(string oldValue, string newValue)
+        {
+            md_Declarations.Board_wiz[15, Conversions.ToInteger(Name)] = Convert.ToDouble(newValue);
+            md_Conversion.Cal_Nom(Conversions.ToInteger(Name));
+        }
+
+        partial void OnC1InputChanged(string oldValue, string newValue)
+        {
+            md_Declarations.Board_wiz[14, Conversions.ToInteger(Name)] = Convert.ToDouble(newValue);
+            md_Conversion.Cal_Nom(Conversions.ToInteger(Name));
+        }
+
+        /// <summary>
+        /// Row 12 holds L1 ESR and row 13 holds L1 inductance, again ESR before the value.
+        /// </summary>
+        partial void OnL1ESRInputChanged(string oldValue, string newValue)
+        {
+            md_Declarations.Board_wiz[12, Conversions.ToInteger(Name)] = Convert.ToDouble(newValue);
+            md_Conversion.Cal_Nom(Conversions.ToInteger(Name));
+        }
+
+        partial void OnL1InputChanged(string oldValue, string newValue)
+        {
+            md_Declarations.Board_wiz[13, Conversions.ToInteger(Name)] = Convert.ToDouble(newValue);
+            md_Conversion.Cal_Nom(Conversions.ToInteger(Name));
+        }
+
+        /// <summary>
+        /// Changing a turns count first rescales VIN and only then recalculates, so Cal_Nom sees
+        /// the rescaled input.
+        /// </summary>
+        partial void OnN1inputChanged(string oldValue, string newValue)
+        {
+            md_Declarations.Board_wiz[1, Conversions.ToInteger(Name)] = Convert.ToDouble(newValue);
+            VIN_Scale();
+            md_Conversion.Cal_Nom(Conversions.ToInteger(Name));
+            // Cal_Nom runs twice in a row here; removing the second call may change results if the
+            // recalculation depends on values from its own previous pass.
+            md_Conversion.Cal_Nom(Conversions.ToInteger(Name));
+        }
+
+        partial void OnN2inputChanged(string oldValue, string newValue)
+        {
+            md_Declarations.Board_wiz[2, Conversions.ToInteger(Name)] = Convert.ToDouble(newValue);
+            VIN_Scale();
+            md_Conversion.Cal_Nom(Conversions.ToInteger(Name));
+            md_Conversion.Cal_Nom(Conversions.ToInteger(Name));
+        }
+
+        /// <summary>
+        /// IOUT_Scale runs before the two Cal_Nom calls, the same order as the turns handlers.
+        /// </summary>
+        partial void OnLoadCurrentInputChanged(string oldValue, string newValue)
+        {
+            md_Declarations.Board_wiz[4, Conversions.ToInteger(Name)] = Convert.ToDouble(newValue);
+            IOUT_Scale();
+            md_Conversion.Cal_Nom(Conversions.ToInteger(Name));
+            md_Conversion.Cal_Nom(Conversions.ToInteger(Name));
+        }
+
+        partial void OnNrmlModeInputChanged(string oldValue, string newValue)
+        {
+            md_Declarations.Board_wiz[20, Conversions.ToInteger(Name)] = Convert.ToDouble(newValue);
+            md_Conversion.Cal_Nom(Conversions.ToInteger(Name));
+        }
+
+        partial void OnLightLoadInputChanged(string oldValue, string newValue)
+        {
+            md_Declarations.Board_wiz[21, Conversions.ToInteger(Name)] = Convert.ToDouble(newValue);
+            md_Conversion.Cal_Nom(Conversions.ToInteger(Name));
+        }
+
+        /// <summary>
+        /// Cmb1 to Cmb6 mirror the switch and rectifier selections into Board_wiz rows 32 to 37 and
+        /// trigger a recalculation; the Cmbx_ handlers set them, which is how a switch change
+        /// reaches Cal_Nom.
+        /// </summary>
+        partial void OnCmb1Changed(int oldValue, int newValue)
+        {
+            md_Declarations.Board_wiz[32, Conversions.ToInteger(Name)] = newValue;
+            md_Conversion.Cal_Nom(Conversions.ToInteger(Name));
+        }
+
+        partial void OnCmb2Changed(int oldValue, int newValue)
+        {
+            md_Declarations.Board_wiz[33, Conversions.ToInteger(Name)] = newValue;
+            md_Conversion.Cal_Nom(Conversions.ToInteger(Name));
+        }
+
+        partial void OnCmb3Changed(int oldValue, int newValue)
+        {
+            md_Declarations.Board_wiz[34, Conversions.ToInteger(Name)] = newValue;
+            md_Conversion.Cal_Nom(Conversions.ToInteger(Name));
+        }
+
+        partial void OnCmb4Changed(int oldValue, int newValue)
+        {
+            md_Declarations.Board_wiz[35, Conversions.ToInteger(Name)] = newValue;
+            md_Conversion.Cal_Nom(Conversions.ToInteger(Name));
+        }
+
+        partial void OnCmb5Changed(int oldValue, int newValue)
+        {
+            md_Declarations.Board_wiz[36, Conversions.ToInteger(Name)] = newValue;
+            md_Conversion.Cal_Nom(Conversions.ToInteger(Name));
+        }
+
+        partial void OnCmb6Changed(int oldValue, int newValue)
+        {
+            md_Declarations.Board_wiz[37, Conversions.ToInteger(Name)] = newValue;
+            md_Conversion.Cal_Nom(Conversions.ToInteger(Name));
+        }
+
+        /// <summary>
+        /// Setting Cmb1 first writes row 32 and recalculates; the same row is written again at the
+        /// end of this handler with the same value.
+        /// </summary>
+        partial void OnCmbx_SW0Changed(int oldValue, int newValue)
+        {
+            Cmb1 = Cmbx_SW0;
+            // Non-short-circuit & evaluates every comparison. With topology 0 the alert clears
+            // only when SW0 differs from SW1 and SW2 and SW3 differs from SW1 and SW2. For
+            // example, SW0=1, SW1=2, SW2=3, SW3=1 clears it, because SW0 and SW3 may match.
+            if (Cmbx_SW0 != Cmbx_SW2 & Cmbx_SW0 != Cmbx_SW1 & Cmbx_SW3 != Cmbx_SW1 & Cmbx_SW3 != Cmbx_SW2 & Cmbx_Topology == 0)
+            {
+                if (Panel3Alert == true)
+                {
+                    Panel3Alert = false;
+                }
+            }
+            else
+            {
+                if (Panel3Alert == false)
+                {
+                    Panel3Alert = true;
+                }
+            }
+            // For any non-zero topology only SW0 and SW2 must differ, so this overrides the alert
+            // that the stricter topology-0 test above raised.
+            if (Cmbx_SW0 != Cmbx_SW2 & Cmbx_Topology != 0 && Panel3Alert == true) Panel3Alert = false;
+            md_Declarations.Board_wiz[32, Conversions.ToInteger(Name)] = newValue;
+        }
+        
+        partial void OnCmbx_SW1Changed(int oldValue, int newValue)
+        {
+            Cmb2 = Cmbx_SW1;
+            // Same conflict rule as the SW0 handler; the four handlers must keep identical
+            // conditions or the alert would depend on which box was changed last.
+            if (Cmbx_SW0 != Cmbx_SW2 & Cmbx_SW0 != Cmbx_SW1 & Cmbx_SW3 != Cmbx_SW1 & Cmbx_SW3 != Cmbx_SW2 & Cmbx_Topology == 0)
+            {
+                if (Panel3Alert == true)
+                {
+                    Panel3Alert = false;
+                }
+            }
+            else
+            {
+                if (Panel3Alert == false)
+                {
+                    Panel3Alert = true;
+                }
+            }
+            if (Cmbx_SW0 != Cmbx_SW2 & Cmbx_Topology != 0 && Panel3Alert == true) Panel3Alert = false;
+            md_Declarations.Board_wiz[33, Conversions.ToInteger(Name)] = newValue;
+        }
+
+        partial void OnCmbx_SW2Changed(int oldValue, int newValue)
+        {
+            Cmb3 = Cmbx_SW2;
+            if (Cmbx_SW0 != Cmbx_SW2 & Cmbx_SW0 != Cmbx_SW1 & Cmbx_SW3 != Cmbx_SW1 & Cmbx_SW3 != Cmbx_SW2 & Cmbx_Topology == 0)
+            {
+                if (Panel3Alert == true)
+                {
+                    Panel3Alert = false;
+                }
+            }
+            else
+            {
+                if (Panel3Alert == false)
+                {
+                    Panel3Alert = true;
+                }
+            }
+            if (Cmbx_SW0 != Cmbx_SW2 & Cmbx_Topology != 0 && Panel3Alert == true) Panel3Alert = false;
+            md_Declarations.Board_wiz[34, Conversions.ToInteger(Name)] = newValue;
+        }
+        
+        partial void OnCmbx_SW3Changed(int oldValue, int newValue)
+        {
+            Cmb4 = Cmbx_SW3;
+            if (Cmbx_SW0 != Cmbx_SW2 & Cmbx_SW0 != Cmbx_SW1 & Cmbx_SW3 != Cmbx_SW1 & Cmbx_SW3 != Cmbx_SW2 & Cmbx_Topology == 0)
+            {
+                if (Panel3Alert == true)
+                {
+                    Panel3Alert = false;
+                }
+            }
+            else
+            {
+                if (Panel3Alert == false)
+                {
+                    Panel3Alert = true;
+                }
+            }
+            if (Cmbx_SW0 != Cmbx_SW2 & Cmbx_Topology != 0 && Panel3Alert == true) Panel3Alert = false;
+            
+            md_Declarations.Board_wiz[35, Conversions.ToInteger(Name)] = newValue;
+        }
+
+        /// <summary>
+        /// The rectifier alert is raised exactly when both rectifier selections are equal,
+        /// including the initial state where both are 0.
+        /// </summary>
+        partial void OnCmbx_SR0Changed(int oldValue, int newValue)
+        {
+            Cmb5 = Cmbx_SR0;
+            if (Cmbx_SR0 != Cmbx_SR1)
+            {
+                Panel4Alert = false;
+            }
+            else
+            {
+                Panel4Alert = true;
+            }
+            md_Declarations.Board_wiz[36, Conversions.ToInteger(Name)] = newValue;
+            // Rectifier selections are written to Board as well as Board_wiz, unlike the switch
+            // selections, which only go to Board_wiz.
+            md_Declarations.Board[36, Conversions.ToInteger(Name)] = newValue;
+        }
+
+        partial void OnCmbx_SR1Changed(int oldValue, int newValue)
+        {
+            Cmb6 = Cmbx_SR1;
+            if(Cmbx_SR0 != Cmbx_SR1)
+            {
+                Panel4Alert = false;
+            }
+            else
+            {
+                Panel4Alert = true;
+            }
+            md_Declarations.Board_wiz[37, Conversions.ToInteger(Name)] = newValue;
+            md_Declarations.Board[37, Conversions.ToInteger(Name)] = newValue;
         }
     }
 }

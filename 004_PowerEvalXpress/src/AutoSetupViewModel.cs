@@ -71,7 +71,7 @@ public partial class AutoSetupViewModel : BaseViewModel
     {
         int ind = TopoSelect1;
         int ind2 = TopoSelect2;
-        var currentDirectory =  Path.Combine(Directory.GetCurrentDirectory(), "/Resources/ImagesAdp1055/SVGImages/");
+        var currentDirectory =  Path.Combine(Directory.GetCurrentDirectory(), "Resources/ImagesAdp1055/SVGImages/");
         // PathArray holds four entries per second selector value. For example, TopoSelect1 = 2 and
         // TopoSelect2 = 1 give index 6.
         SetupImgSrc = currentDirectory + PathArray[ind+4*ind2];

@@ -53,7 +53,7 @@ public partial class RootViewModelADP1055 : RootViewModel
     public RootViewModelADP1055()
     {
         AddFeature("Setup", FeatureList.ADP1055Setup, () => new SetUp());
-        AddFeature("Auto Setup", FeatureList.ADP1055AutoSetup, null);
+        AddFeature("Auto Setup", FeatureList.ADP1055AutoSetup, () => new AutoSetup());
         AddFeature("PWM & SR", FeatureList.ADP1055PWM, null);
         AddFeature("Monitor", FeatureList.ADP1055Monitor, null);
         AddFeature("Command Access", FeatureList.ADP1055CommandAccess, null);

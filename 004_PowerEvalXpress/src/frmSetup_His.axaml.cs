@@ -1,8 +1,6 @@
 using System;
-using CalcBindingAva;
 using Avalonia;
 using Avalonia.Controls;
-using Material.Icons;
 using Avalonia.Interactivity;
 using Avalonia.Markup.Xaml;
 using MsBox.Avalonia;
@@ -16,7 +14,6 @@ using System.Collections.ObjectModel;
 using System.Timers;
 using Path = Avalonia.Controls.Shapes.Path;
 using System.IO;
-using System.Windows.Forms;
 using Microsoft.VisualBasic;
 using Avalonia.Layout;
 using Avalonia.Media.Imaging;
