@@ -61,6 +61,7 @@ public partial class RootViewModelADP1055 : RootViewModel
         AddFeature("EEPROM", FeatureList.ADP1055EEPROM, null);
         AddFeature("Key Code", FeatureList.ADP1055KeyCode, null);
         AddFeature("PMBus Calculator", FeatureList.ADP1055PMBUSCal, null);
+        AddPage(FeatureList.ADP1055GPIO, () => new GPIO());
         FooterItems.CollectionChanged += FooterItems_CollectionChanged;
     }
 
