@@ -62,6 +62,7 @@ public partial class RootViewModelADP1055 : RootViewModel
         AddFeature("Key Code", FeatureList.ADP1055KeyCode, null);
         AddFeature("PMBus Calculator", FeatureList.ADP1055PMBUSCal, null);
         AddPage(FeatureList.ADP1055GPIO, () => new GPIO());
+        AddPage(FeatureList.ADP1055FilterSetting, () => new FilterSettings());
         FooterItems.CollectionChanged += FooterItems_CollectionChanged;
     }
 
