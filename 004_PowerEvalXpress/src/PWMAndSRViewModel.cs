@@ -1,7 +1,6 @@
 using Avalonia.Media;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
-using IrePlugin;
 using MsBox.Avalonia;
 using System.Collections.ObjectModel;
 

@@ -54,7 +54,7 @@ public partial class RootViewModelADP1055 : RootViewModel
     {
         AddFeature("Setup", FeatureList.ADP1055Setup, () => new SetUp());
         AddFeature("Auto Setup", FeatureList.ADP1055AutoSetup, () => new AutoSetup());
-        AddFeature("PWM & SR", FeatureList.ADP1055PWM, null);
+        AddFeature("PWM & SR", FeatureList.ADP1055PWM, () => new PWMAndSR());
         AddFeature("Monitor", FeatureList.ADP1055Monitor, null);
         AddFeature("Command Access", FeatureList.ADP1055CommandAccess, null);
         AddFeature("Checksum", FeatureList.ADP1055CheckSum, null);
