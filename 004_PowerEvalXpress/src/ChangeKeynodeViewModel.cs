@@ -263,8 +263,8 @@ namespace Power_EvalXpress
                     // Decimal input is first turned into a hex string. For example, "0305419896"
                     // becomes "12345678", and the pairs are then taken from the end:
                     // 0x78,0x56,0x34,0x12. The length check applies to the typed text, not to the
-                    // converted digits.
-                    CHR = Convert.ToString((Microsoft.VisualBasic.CompilerServices.Conversions.ToInteger(Txt2)), 16).ToCharArray();
+                    // converted digits, which are padded to 8.
+                    CHR = Convert.ToString((Microsoft.VisualBasic.CompilerServices.Conversions.ToLong(Txt2)), 16).PadLeft(8, '0').ToCharArray();
                     if (Txt2.Length == 10)
                     {
                         for (int K = 7; K >= 0; K -= 2)

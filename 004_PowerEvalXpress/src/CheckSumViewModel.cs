@@ -64,19 +64,19 @@ namespace Power_EvalXpress
         }
 
         /// <summary>
-        /// async void: an exception thrown here, such as the missing-folder one, goes to the
+        /// Lets the user pick a .55s file, starting in the settings folder (created when missing),
+        /// and shows its checksum. async void: an exception thrown here goes to the
         /// synchronization context rather than to a caller.
         /// </summary>
         public async void CheckSumClick(TopLevel topLevel)
         {
             string dir = Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments);
             dir += "/DortaTor Inc/ADP1055";
+            Directory.CreateDirectory(dir);
 
             var storageProvider = topLevel.StorageProvider;
             var storageFolder = await storageProvider.TryGetFolderFromPathAsync(dir);
 
-            // The picker is only offered once the default folder resolves; if it does not, no file
-            // can be chosen.
             if (storageFolder is null)
                 throw new Exception($"Unable to access the folder at path: {dir}");
 
@@ -221,10 +221,10 @@ namespace Power_EvalXpress
             {
                 root.Feature = root.FooterItems[count - 1].BtnName;
             }
-
-            // This assignment runs after the branch above, so Feature always ends as
-            // InvalidateFeature and the last-item choice is overwritten.
-            root.Feature = FeatureList.InvalidateFeature;
+            else
+            {
+                root.Feature = FeatureList.InvalidateFeature;
+            }
         }
     }
 }

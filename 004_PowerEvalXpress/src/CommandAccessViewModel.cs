@@ -1,4 +1,5 @@
 using Avalonia.Media.Imaging;
+using Avalonia.Threading;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using Microsoft.VisualBasic;
@@ -9,6 +10,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Data.Common;
+using System.IO;
 using System.Linq;
 
 namespace Power_EvalXpress
@@ -24,6 +26,7 @@ namespace Power_EvalXpress
         private bool isHexChanged = true;
         private bool I2C_Flag;
         public bool isBinClicked = false;
+        private DispatcherTimer contReadTimer;
 
         // Properties
         // DataGrid Code Name
@@ -138,6 +141,18 @@ namespace Power_EvalXpress
             txbx_DataHex_TextChanged();
         }
 
+        partial void OnTbx_dataBlockTxtChanged(string oldValue, string newValue)
+        {
+            txbx_BlockData_TextChanged(this, EventArgs.Empty);
+        }
+
+        // ckbx_ContRead: while checked, the selected command is read again every second.
+        partial void OnCkbx_ContReadCheckedChanged(bool value)
+        {
+            contReadTimer ??= new DispatcherTimer(TimeSpan.FromSeconds(1), DispatcherPriority.Background, (sender, e) => BtnReadClick());
+            contReadTimer.IsEnabled = value;
+        }
+
         partial void OnBinaryDigitsChanged(ObservableCollection<BinDigit>? oldValue, ObservableCollection<BinDigit> newValue)
         {
         }
@@ -212,13 +227,13 @@ namespace Power_EvalXpress
             string BaseDir = AppDomain.CurrentDomain.BaseDirectory;
             if (regadd < 256)
             {
-                imgpath = BaseDir + "\\Restricted\\Images\\" + Conversion.Hex(regadd) + ".png";
+                imgpath = Path.Combine(BaseDir, "Restricted", "Images", Conversion.Hex(regadd) + ".png");
             }
             else
             {
                 // This reverses the folding done on selection, so index 261 gives 0xFE00 + 5 =
                 // 0xFE05 and loads image "FE05.png". Codes below 256 load e.g. "79.png" for 0x79.
-                imgpath = BaseDir + "\\Restricted\\Images\\" + Conversion.Hex(0xFE00 + (regadd - 256)) + ".png";
+                imgpath = Path.Combine(BaseDir, "Restricted", "Images", Conversion.Hex(0xFE00 + (regadd - 256)) + ".png");
             }
 
             ImgSrc = new Bitmap(imgpath);
@@ -602,7 +617,7 @@ namespace Power_EvalXpress
                 TempArray[arrindex] = (byte)TempValue;
                 arrindex += 1;
             }
-            int MaxBytes = 32;
+            int MaxBytes = arrindex;
             md_Aardvark_RALDAREN.block_read_write(Conversions.ToInteger(Name), regadd, "W", ref TempArray, ref MaxBytes);
         }
 
@@ -618,10 +633,7 @@ namespace Power_EvalXpress
             {
                 isHexChanged = false;
                 string TempStr = TxbxDataHex;
-                // The filtered result is overwritten by the unfiltered TempStr on the next line,
-                // because Str_Hex never changes its ref argument.
                 TxbxDataHex = Str_Hex(ref TempStr);
-                TxbxDataHex = TempStr;
                 // Setting hexbox to true stops the decimal handler from writing back into the hex
                 // box while this conversion runs. It must be cleared again afterwards.
                 hexbox = true;
@@ -736,7 +748,6 @@ namespace Power_EvalXpress
             {
                 string TempStr = Tbx_dataBlockTxt;
                 Tbx_dataBlockTxt = Str_Hex(ref TempStr);
-                Tbx_dataBlockTxt = TempStr;
             }
         }
 

@@ -56,11 +56,11 @@ public partial class RootViewModelADP1055 : RootViewModel
         AddFeature("Auto Setup", FeatureList.ADP1055AutoSetup, () => new AutoSetup());
         AddFeature("PWM & SR", FeatureList.ADP1055PWM, () => new PWMAndSR());
         AddFeature("Monitor", FeatureList.ADP1055Monitor, null);
-        AddFeature("Command Access", FeatureList.ADP1055CommandAccess, null);
-        AddFeature("Checksum", FeatureList.ADP1055CheckSum, null);
-        AddFeature("EEPROM", FeatureList.ADP1055EEPROM, null);
-        AddFeature("Key Code", FeatureList.ADP1055KeyCode, null);
-        AddFeature("PMBus Calculator", FeatureList.ADP1055PMBUSCal, null);
+        AddFeature("Command Access", FeatureList.ADP1055CommandAccess, () => new CommandAccess());
+        AddFeature("Checksum", FeatureList.ADP1055CheckSum, () => new CheckSum());
+        AddFeature("EEPROM", FeatureList.ADP1055EEPROM, () => new ADP1055.EEPROMAccess());
+        AddFeature("Key Code", FeatureList.ADP1055KeyCode, () => new ChangeKeynode());
+        AddFeature("PMBus Calculator", FeatureList.ADP1055PMBUSCal, () => new Power_EvalXpres.PMBUSCalculator());
         AddPage(FeatureList.ADP1055GPIO, () => new GPIO());
         AddPage(FeatureList.ADP1055FilterSetting, () => new FilterSettings());
         FooterItems.CollectionChanged += FooterItems_CollectionChanged;

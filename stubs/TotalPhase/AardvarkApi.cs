@@ -5,6 +5,9 @@
 // returns them on read, all zero until written, and ACKs only its own address. SMBALERT_MASK
 // (0x1B) keeps one mask per status command, as the program writes ([0x1B, status, mask]) and
 // reads it ([0x1B, 1, status] then [1, mask]).
+// KEY_CODE (0xD7) holds a four-byte key, 0xFFFFFFFF at first: a block write of the key unlocks,
+// any other key locks, and a key written right after the unlocking one (no transfer between)
+// becomes the new key. A read returns the last block written with byte 5 set to 1 while unlocked.
 // Setting the environment variable AARDVARK_NO_ADAPTER=1 makes it report no adapter.
 using System;
 using System.Collections.Generic;
@@ -33,6 +36,10 @@ namespace TotalPhase
         private static readonly Dictionary<int, byte[]> written = new Dictionary<int, byte[]>();
         private static readonly Dictionary<int, byte> alertMasks = new Dictionary<int, byte>();
         private static int pointer;
+        private const int KeyCode = 0xD7;
+        private static byte[] key = { 0xFF, 0xFF, 0xFF, 0xFF };
+        private static bool unlocked;
+        private static bool keyJustMatched;
         private static int alertPointer = -1;
 
         /// <summary>Fills devices with the port numbers of the adapters found; returns their count.</summary>
@@ -84,6 +91,17 @@ namespace TotalPhase
                 byte[] payload = new byte[num_bytes - start];
                 Array.Copy(data_out, start, payload, 0, payload.Length);
                 alertPointer = -1;
+                bool changeKey = keyJustMatched;
+                keyJustMatched = false;
+                if (command == KeyCode && (flags & AardvarkI2cFlags.AA_I2C_NO_STOP) == 0 && payload.Length == 5)
+                {
+                    if (changeKey)
+                    {
+                        key = payload[1..];
+                    }
+                    unlocked = payload.AsSpan(1).SequenceEqual(key);
+                    keyJustMatched = unlocked && !changeKey;
+                }
                 if (command == SmbalertMask && payload.Length == 2)
                 {
                     if ((flags & AardvarkI2cFlags.AA_I2C_NO_STOP) != 0 && payload[0] == 1)
@@ -125,6 +143,14 @@ namespace TotalPhase
                 else
                 {
                     written.TryGetValue(pointer, out stored);
+                }
+                keyJustMatched = false;
+                if (pointer == KeyCode && alertPointer < 0)
+                {
+                    byte[] reply = new byte[Math.Max(stored?.Length ?? 0, 6)];
+                    stored?.CopyTo(reply, 0);
+                    reply[5] = (byte)(unlocked ? 1 : 0);
+                    stored = reply;
                 }
                 for (int i = 0; i < num_bytes; i++)
                 {

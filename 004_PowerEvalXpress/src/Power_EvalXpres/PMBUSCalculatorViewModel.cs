@@ -8,6 +8,7 @@ using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
+using MsBox.Avalonia;
 using Power_EvalXpress;
 
 namespace Power_EvalXpres
@@ -132,6 +133,9 @@ namespace Power_EvalXpres
             // The exponent is always read as signed 5-bit, whatever the checkbox says.
             int exp_val_val = (int)Math.Round(md_Conversion.Compliment("G", exp_val_int, 5));
             InpexpTxt = exp_val_val.ToString();
+            // The real value: mantissa × 2^exponent.
+            exp_val = (float)(exp_val1 * Math.Pow(2.0, exp_val_val));
+            InpTxt = exp_val.ToString();
             return exp_val;
         }
 
@@ -182,7 +186,7 @@ namespace Power_EvalXpres
                 }
                 catch (Exception ex)
                 {
-                    Interaction.MsgBox(ex.Message);
+                    ShowMessage(ex.Message);
                 }
             }
             // This branch has no try/catch, so bad mantissa or exponent text throws out of the
@@ -227,7 +231,7 @@ namespace Power_EvalXpres
                 }
                 catch (Exception ex)
                 {
-                    Interaction.MsgBox(ex.Message);
+                    ShowMessage(ex.Message);
                 }
             }
             if (update_mem == 4)
@@ -239,7 +243,7 @@ namespace Power_EvalXpres
                 }
                 catch (Exception ex)
                 {
-                    Interaction.MsgBox(ex.Message);
+                    ShowMessage(ex.Message);
                 }
             }
 
@@ -252,10 +256,16 @@ namespace Power_EvalXpres
                         }
                         catch (Exception ex)
                         {
-                            Interaction.MsgBox(ex.Message);
+                            ShowMessage(ex.Message);
                         }                           
 
             }
+        }
+
+        // Shows why a conversion failed.
+        private static async void ShowMessage(string text)
+        {
+            await MessageBoxManager.GetMessageBoxStandard("PMBus calculator", text).ShowAsync();
         }
 
         /// <summary>
