@@ -270,7 +270,7 @@ namespace Power_EvalXpress
                         for (int K = 7; K >= 0; K -= 2)
                         {
                             l = Microsoft.VisualBasic.CompilerServices.Conversions.ToInteger("&H" + Microsoft.VisualBasic.CompilerServices.Conversions.ToString(CHR[K - 1]) + Microsoft.VisualBasic.CompilerServices.Conversions.ToString(CHR[K]));
-                            eeprom_string += Microsoft.VisualBasic.CompilerServices.Conversions.ToString(Microsoft.VisualBasic.Strings.Chr(l));
+                            eeprom_string += Microsoft.VisualBasic.CompilerServices.Conversions.ToString(Microsoft.VisualBasic.Strings.ChrW(l));
                             user_key_buff[i] = (byte)l;
                             i++;
                         }

@@ -70,7 +70,7 @@ namespace Power_EvalXpress
         /// </summary>
         public async void CheckSumClick(TopLevel topLevel)
         {
-            string dir = Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments);
+            string dir = Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments, Environment.SpecialFolderOption.DoNotVerify);
             dir += "/DortaTor Inc/ADP1055";
             Directory.CreateDirectory(dir);
 

@@ -639,7 +639,7 @@ namespace Power_EvalXpress
                 hexbox = true;
                 if (!string.IsNullOrEmpty(TxbxDataHex))
                 {
-                    Tbx_DataDec = Conversions.ToInteger("&H" + TxbxDataHex).ToString();
+                    Tbx_DataDec = Conversions.ToLong("&H" + TxbxDataHex).ToString();
                 }
                 hexbox = false;
             }

@@ -262,10 +262,10 @@ namespace Power_EvalXpres
             }
         }
 
-        // Shows why a conversion failed.
+        // Shows why a conversion failed, in a message box over the main window.
         private static async void ShowMessage(string text)
         {
-            await MessageBoxManager.GetMessageBoxStandard("PMBus calculator", text).ShowAsync();
+            await MessageBoxManager.GetMessageBoxStandard("PMBus calculator", text).ShowWindowDialogAsync(md_Declarations.window);
         }
 
         /// <summary>
