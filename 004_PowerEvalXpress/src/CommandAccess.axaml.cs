@@ -1,5 +1,5 @@
 using Avalonia.Controls;
-using Avalonia.Input;
+using Avalonia.Threading;
 
 namespace Power_EvalXpress
 {
@@ -18,6 +18,10 @@ namespace Power_EvalXpress
             HexBox.GotFocus += (sender, e) => viewModel.Txbx_DataHex_Click();
             DecBox.GotFocus += (sender, e) => viewModel.txbx_DataDec_Click();
             Unloaded += (sender, e) => viewModel.Ckbx_ContReadChecked = false;
+            // The view model drops non-hex characters from these boxes; a box being typed in keeps
+            // what was typed (Avalonia issue 20219), so it takes the filtered text back afterwards.
+            HexBox.TextChanged += (sender, e) => Dispatcher.UIThread.Post(() => HexBox.Text = viewModel.TxbxDataHex);
+            BlockBox.TextChanged += (sender, e) => Dispatcher.UIThread.Post(() => BlockBox.Text = viewModel.Tbx_dataBlockTxt);
         }
     }
 }

@@ -170,11 +170,11 @@ namespace Power_EvalXpress
             this.Ckbx_DisReadBkChecked = false;
 
             frm_Registers_Load();
-            // Assigning 0 first makes the stored index raise a change notification even when the
-            // index is already 0. If the stored index is also 0, the second assignment changes
-            // nothing.
-            DataGridInd = 0;
-            DataGridInd = md_Declarations.CommandAccessDataGridIndex;
+            // Assigning -1 first (no row) makes the stored index raise a change notification even
+            // when it is 0, so the panel shows the selected row.
+            int storedIndex = md_Declarations.CommandAccessDataGridIndex;
+            DataGridInd = -1;
+            DataGridInd = storedIndex;
             md_Declarations.isTabLoaded = true;
         }
 

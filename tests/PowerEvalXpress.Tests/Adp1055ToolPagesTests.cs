@@ -42,6 +42,7 @@ public class Adp1055ToolPagesTests
         RootViewModelADP1055 root = Adp1055SetupTests.StartOnSetup(true);
         CommandAccess page = Open<CommandAccess>(root, FeatureList.ADP1055CommandAccess);
         var vm = (CommandAccessViewModel)page.DataContext;
+        Assert.Equal(vm.CodeName[vm.DataGridInd].Code, vm.Lbl_CmdCode);
 
         vm.DataGridInd = vm.CodeName.IndexOf(vm.CodeName.Single(row => row.Code == "21h"));
         Assert.Equal("VOUT_COMMAND", vm.Lbl_CmdName);
@@ -147,10 +148,11 @@ public class Adp1055ToolPagesTests
         vm.Reset_btnCommand.Execute(null);
         Assert.Equal("512 Characters left", vm.LabelCnt);
         vm.Reload_btnCommand.Execute(null);
-        Assert.Equal("Hello", vm.TxtInputeeprom.TrimEnd('\0'));
+        Assert.Equal("Hello", vm.TxtInputeeprom);
+        Assert.Equal(" 507 Characters left", vm.LabelCnt);
         Assert.Equal('e', vm.LocationValue[1].Value);
         pages.SelectedIndex = 1;
-        Assert.Equal("Page seven", vm.TxtInputeeprom.TrimEnd('\0'));
+        Assert.Equal("Page seven", vm.TxtInputeeprom);
     }
 
     [AvaloniaFact]

@@ -192,7 +192,8 @@ namespace Power_EvalXpress.ADP1055
                 LocationValue[i - 1].Value = val;
             }
 
-            TxtInputeeprom = c;
+            // The text ends at the zero bytes that fill the rest of the page.
+            TxtInputeeprom = c.TrimEnd('\0');
         }
 
         [RelayCommand]
