@@ -881,7 +881,6 @@ namespace Power_EvalXpress
             md_Declarations.IOUT_OC_FAST_F[3, Convert.ToInt32(Name)] = CurrentFault[count].SelectedIndexShutDown;
             md_Conversion.Set_Val("IOUT_OC_FAST Flag", Convert.ToInt32(Name), false); count++;
             //UCP
-            md_Conversion.Set_Val("IOUT_UC Flag", Convert.ToInt32(Name), false);
             md_Declarations.IOUT_UC_F[2, Convert.ToInt32(Name)] = CurrentFault[count].SelectedIndexTime;
             if (temp == 1)
             {
@@ -892,7 +891,8 @@ namespace Power_EvalXpress
                 md_Declarations.IOUT_UC_F[1, Convert.ToInt32(Name)] = CurrentFault[count].SelectedIndexFault;
             }
             md_Declarations.IOUT_UC_F[0, Convert.ToInt32(Name)] = CurrentFault[count].SelectedIndexDebounce;
-            md_Declarations.IOUT_UC_F[3, Convert.ToInt32(Name)] = CurrentFault[count].SelectedIndexShutDown; count++;
+            md_Declarations.IOUT_UC_F[3, Convert.ToInt32(Name)] = CurrentFault[count].SelectedIndexShutDown;
+            md_Conversion.Set_Val("IOUT_UC Flag", Convert.ToInt32(Name), false); count++;
             md_Declarations.IOUT_UC_FAST_F[2, Convert.ToInt32(Name)] = CurrentFault[count].SelectedIndexTime;
             if (temp == 1)
             {
@@ -928,8 +928,8 @@ namespace Power_EvalXpress
             }
             md_Declarations.IIN_OC_FAST_F[0, Convert.ToInt32(Name)] = CurrentFault[count].SelectedIndexDebounce;
             md_Declarations.IIN_OC_FAST_F[3, Convert.ToInt32(Name)] = CurrentFault[count].SelectedIndexShutDown;
-            md_Conversion.Set_Val("IIN_OC_FAST Flag", Convert.ToInt32(Name), false);
-            md_Declarations.IIN_OC_FAST_F[2, Convert.ToInt32(Name)] = CurrentFault[count].SelectedIndexTime; count++;
+            md_Declarations.IIN_OC_FAST_F[2, Convert.ToInt32(Name)] = CurrentFault[count].SelectedIndexTime;
+            md_Conversion.Set_Val("IIN_OC_FAST Flag", Convert.ToInt32(Name), false); count++;
             if (temp == 1)
             {
                 md_Declarations.ISHARE_F[1, Convert.ToInt32(Name)] = CurrentFault[count].SelectedIndexFault + 2;

@@ -4,15 +4,11 @@ using Avalonia.Controls.ApplicationLifetimes;
 using Avalonia.Media.Imaging;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
-using DynamicData;
-using Material.Icons;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
 using MsBox.Avalonia;
 using MsBox.Avalonia.Dto;
 using MsBox.Avalonia.Enums;
-using Power_EvalXpress.Configurations;
-using Power_EvalXpress.Helpers;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -290,10 +286,8 @@ namespace Power_EvalXpress
             // The file index is TopoSelect1 + 4 * TopoSelect2, so PathArray holds four
             // diode-rectified schematics followed by four switch-rectified ones, matching its file
             // names; e.g. TopoSelect1 = 2, TopoSelect2 = 1 gives index 6. TopoSelect1 must stay in
-            // 0..3 and TopoSelect2 in 0..1, or the index falls outside the eight entries. Because
-            // the second argument starts with "/", Path.Combine discards the current directory and
-            // the path is rooted.
-            string path = Path.Combine(Directory.GetCurrentDirectory(), "/Resources/ImagesAdp1055/SVGImages/") + PathArray[i + 4 * j];
+            // 0..3 and TopoSelect2 in 0..1, or the index falls outside the eight entries.
+            string path = Path.Combine(Directory.GetCurrentDirectory(), "Resources/ImagesAdp1055/SVGImages/") + PathArray[i + 4 * j];
             SetupImgSrc = path;
         }
 

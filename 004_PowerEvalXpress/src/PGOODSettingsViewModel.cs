@@ -12,8 +12,8 @@ namespace Power_EvalXpress
     public partial class SwtichState : BaseViewModel
     {
         /// <summary>
-        /// Toggling a switch runs both generated change handlers below, so each change updates the
-        /// PGOOD and SMBALERT tables.
+        /// Toggling a switch runs both generated change handlers below: the first serves the PGOOD
+        /// groups, the second the SMBALERT ones ("first", "second").
         /// </summary>
         [ObservableProperty]
         public bool _isSelected;
@@ -27,7 +27,8 @@ namespace Power_EvalXpress
 
         public SwtichState(bool select, string swGrp, int index)
         {
-            IsSelected = select;
+            // The state read from the device; building a switch writes nothing.
+            _isSelected = select;
             SwitchGroup = swGrp;
             ind = index;
         }
@@ -50,15 +51,18 @@ namespace Power_EvalXpress
 
         partial void OnIsSelectedChanged(bool oldValue, bool newValue)
         {
-            // Any group other than "second" writes into SMB2_IP, including the PGOOD groups.
             if (SwitchGroup == "second")
             {
                 // IIf yields 1 for true and 0 for false.
                 md_Declarations.SMB1_IP[ind, Conversions.ToInteger(Name)] = Conversions.ToInteger(Interaction.IIf(Convert.ToInt64(newValue) == 1L, 1, 0));
             }
-            else
+            else if (SwitchGroup == "first")
             {
                 md_Declarations.SMB2_IP[ind, Conversions.ToInteger(Name)] = Conversions.ToInteger(Interaction.IIf(Convert.ToInt64(newValue) == 1L, 1, 0));
+            }
+            else
+            {
+                return;
             }
             // The result of the SMBALERT write is not checked.
             md_Conversion.Set_Val("SMBALERT", Conversions.ToInteger(Name), false);

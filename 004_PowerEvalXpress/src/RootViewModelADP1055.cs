@@ -55,7 +55,7 @@ public partial class RootViewModelADP1055 : RootViewModel
         AddFeature("Setup", FeatureList.ADP1055Setup, () => new SetUp());
         AddFeature("Auto Setup", FeatureList.ADP1055AutoSetup, () => new AutoSetup());
         AddFeature("PWM & SR", FeatureList.ADP1055PWM, () => new PWMAndSR());
-        AddFeature("Monitor", FeatureList.ADP1055Monitor, null);
+        AddFeature("Monitor", FeatureList.ADP1055Monitor, () => new Monitor());
         AddFeature("Command Access", FeatureList.ADP1055CommandAccess, () => new CommandAccess());
         AddFeature("Checksum", FeatureList.ADP1055CheckSum, () => new CheckSum());
         AddFeature("EEPROM", FeatureList.ADP1055EEPROM, () => new ADP1055.EEPROMAccess());
@@ -63,6 +63,10 @@ public partial class RootViewModelADP1055 : RootViewModel
         AddFeature("PMBus Calculator", FeatureList.ADP1055PMBUSCal, () => new Power_EvalXpres.PMBUSCalculator());
         AddPage(FeatureList.ADP1055GPIO, () => new GPIO());
         AddPage(FeatureList.ADP1055FilterSetting, () => new FilterSettings());
+        AddPage(FeatureList.ADP1055Trim, () => new TrimSetting());
+        AddPage(FeatureList.ADP1055FaultResponse, () => new FaultResponse());
+        AddPage(FeatureList.ADP1055PGOOD, () => new PGOODSettings());
+        AddPage(FeatureList.ADP1055SMBAlert, () => new SMBALERTSettings());
         FooterItems.CollectionChanged += FooterItems_CollectionChanged;
     }
 

@@ -1,11 +1,8 @@
 using System;
 using System.Collections.ObjectModel;
-using System.Reactive;
 using Avalonia.Interactivity;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
-using sdpApi1;
-using DynamicData.Binding;
 using Avalonia.Media;
 using Avalonia.Layout;
 using Avalonia.Controls;

@@ -740,9 +740,7 @@ public partial class TrimSettingViewModel : BaseViewModel
     {
         int num = TopoSelect1;
         int num2 = TopoSelect2;
-        // The leading slash makes the second argument rooted, so Path.Combine returns only that
-        // part and drops the working directory.
-        var resourcePath = System.IO.Path.Combine(System.IO.Directory.GetCurrentDirectory(), "/Resources/ImagesAdp1055/SVGImages/");
+        var resourcePath = System.IO.Path.Combine(System.IO.Directory.GetCurrentDirectory(), "Resources/ImagesAdp1055/SVGImages/");
         // Index is TopoSelect1 + 4 * TopoSelect2: the first four entries are the switched variants
         // and the last four the diode variants. TopoSelect1 must be 0..3 and TopoSelect2 0..1,
         // otherwise the index is out of range.

@@ -1,9 +1,21 @@
 using System;
 using System.Collections.ObjectModel;
+using Avalonia.Controls;
 using CommunityToolkit.Mvvm.ComponentModel;
 
 namespace Power_EvalXpress
 {
+    /// <summary>
+    /// The view of one RowData on the Fault response page.
+    /// </summary>
+    public partial class UCRow : UserControl
+    {
+        public UCRow()
+        {
+            InitializeComponent();
+        }
+    }
+
     public partial class RowData : BaseViewModel
     {
         [ObservableProperty]
