@@ -11,7 +11,10 @@ namespace Power_EvalXpress
         {
             InitializeComponent();
             RootViewModelADP1055 root = (DataContextLocator.windows[0] as MainWindowViewModel).ProductInstance as RootViewModelADP1055;
-            DataContext = new FaultResponseViewModel(root);
+            var viewModel = new FaultResponseViewModel(root);
+            DataContext = viewModel;
+            // Built and shown: from now on each change is written to the tables (and queued).
+            viewModel.isSetupComplete = true;
         }
     }
 }
