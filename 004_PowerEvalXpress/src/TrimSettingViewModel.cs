@@ -280,8 +280,7 @@ public partial class TrimSettingViewModel : BaseViewModel
     }
 
     /// <summary>
-    /// async void: exceptions here, such as a failed number parse, cannot be caught by the command
-    /// caller.
+    /// async void: exceptions here cannot be caught by the command caller.
     /// </summary>
     private async void ShowPopup(string name, string msg)
     {
@@ -305,9 +304,9 @@ public partial class TrimSettingViewModel : BaseViewModel
 
 
                 var result =  await box.ShowAsync();
-                // Convert.ToSingle throws on text that does not parse as a number; a blank entry
-                // or 0 skips the trim, and so does a hardware-free simulation.
-                temp_inp = Convert.ToSingle(box.InputValue);
+                // Val reads a blank entry, or text that is no number, as 0: 0 skips the trim, and
+                // so does a hardware-free simulation.
+                temp_inp = (float)Conversion.Val(box.InputValue);
 
                 if (!md_Declarations.Simulation_Mode && temp_inp != 0)
                 {
@@ -354,7 +353,7 @@ public partial class TrimSettingViewModel : BaseViewModel
                     if(temp_inp < gainl || temp_inp > gainh)
                     {
                         var warning = MessageBoxManager.GetMessageBoxStandard("Warning","The Nomial register value is outside the expected value. Do you want to over-write the value?",
-                            ButtonEnum.OkCancel, Icon.Warning, Avalonia.Controls.WindowStartupLocation.CenterScreen);
+                            ButtonEnum.OkCancel, Icon.Warning, windowStartupLocation: Avalonia.Controls.WindowStartupLocation.CenterScreen);
 
                         var res =  await warning.ShowAsync();
                         if (res == ButtonResult.Ok)
@@ -438,7 +437,7 @@ public partial class TrimSettingViewModel : BaseViewModel
                     InputParams = new InputParams()
                 });
                 var result2 =  await box2.ShowAsync();
-                float temp_val2 = Convert.ToSingle(box2.InputValue);            
+                float temp_val2 = (float)Conversion.Val(box2.InputValue);            
                 if(!md_Declarations.Simulation_Mode && temp_val2 != 0)
                 {
                     lm = 0;
@@ -468,7 +467,7 @@ public partial class TrimSettingViewModel : BaseViewModel
                     if(temp_val2 > gainl || temp_val2 < gainh)
                     {
                         var warning = MessageBoxManager.GetMessageBoxStandard("Warning","The Nomial register value is outside the expected value. Do you want to over-write the value?",
-                            ButtonEnum.OkCancel, Icon.Warning, Avalonia.Controls.WindowStartupLocation.CenterScreen);
+                            ButtonEnum.OkCancel, Icon.Warning, windowStartupLocation: Avalonia.Controls.WindowStartupLocation.CenterScreen);
 
                         var res =  await warning.ShowAsync();
                         if (res == ButtonResult.Ok)
@@ -539,7 +538,7 @@ public partial class TrimSettingViewModel : BaseViewModel
                         InputParams = new InputParams()
                     });
                     var result3 =  await box3.ShowAsync();
-                    float temp_val = Convert.ToSingle(box3.InputValue);
+                    float temp_val = (float)Conversion.Val(box3.InputValue);
                     // Zero returns before anything is written, so a cancelled or blank entry
                     // leaves the output trim unchanged.
                     if (temp_val == 0) { return; }
@@ -576,7 +575,7 @@ public partial class TrimSettingViewModel : BaseViewModel
                 break;
             case "TOCurr":
                 var box4 = MessageBoxManager.GetMessageBoxStandard("Action", "\"Apply no load at the output (0A)",
-                ButtonEnum.OkCancel, Icon.Info, Avalonia.Controls.WindowStartupLocation.CenterScreen);
+                ButtonEnum.OkCancel, Icon.Info, windowStartupLocation: Avalonia.Controls.WindowStartupLocation.CenterScreen);
 
                 var result4 =  await box4.ShowAsync();
                 if(result4 != ButtonResult.Ok)
@@ -611,7 +610,7 @@ public partial class TrimSettingViewModel : BaseViewModel
                     InputParams = new InputParams()
                 });
                 var result5 =  await msgbox.ShowAsync();
-                float temp_val3 = Convert.ToSingle(msgbox.InputValue);
+                float temp_val3 = (float)Conversion.Val(msgbox.InputValue);
                 if (!md_Declarations.Simulation_Mode && temp_val3 != 0)
                 { 
                     lm = 0;
