@@ -13,7 +13,8 @@ namespace Power_EvalXpress
     {
         /// <summary>
         /// Toggling a switch runs both generated change handlers below: the first serves the PGOOD
-        /// groups, the second the SMBALERT ones ("first", "second").
+        /// groups, the second the SMBALERT ones ("first", "second"). The constructor sets it before
+        /// the group, so building a switch writes nothing.
         /// </summary>
         [ObservableProperty]
         public bool _isSelected;
@@ -27,8 +28,7 @@ namespace Power_EvalXpress
 
         public SwtichState(bool select, string swGrp, int index)
         {
-            // The state read from the device; building a switch writes nothing.
-            _isSelected = select;
+            IsSelected = select;
             SwitchGroup = swGrp;
             ind = index;
         }
