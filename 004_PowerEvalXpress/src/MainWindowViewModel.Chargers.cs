@@ -1,6 +1,5 @@
 using Avalonia.Controls;
 using CommunityToolkit.Mvvm.ComponentModel;
-using Power_EvalXpress.OBDEREN4015;
 using Power_EvalXpress.OBDEREN4162;
 using Welrevex;
 
@@ -32,12 +31,7 @@ public partial class MainWindowViewModel
     /// </summary>
     public void UpdateCellCntChem(ProductList product, RootViewModel root)
     {
-        DriverOBDEREN4162 driver = root switch
-        {
-            RootViewModelOBDEREN4162 root4162 => root4162.driverInstance,
-            RootViewModelOBDEREN4015 root4015 => root4015.driverInstance,
-            _ => null
-        };
+        DriverOBDEREN4162 driver = (root as ChargerRootViewModel)?.driverInstance;
         if (driver != null && driver.ReadReg(0x43, out ushort chemCells) == Bridge.ResponseStatus.SUCCESS)
         {
             CellCount = (chemCells & 0x000F).ToString();
@@ -47,9 +41,7 @@ public partial class MainWindowViewModel
 
     partial void OnProductInstanceChanged(RootViewModel oldValue, RootViewModel newValue)
     {
-        (oldValue as RootViewModelOBDEREN4162)?.driverInstance.DisconnectDevice();
-        (oldValue as RootViewModelOBDEREN4015)?.driverInstance.DisconnectDevice();
-        (newValue as RootViewModelOBDEREN4162)?.ConnectDriver();
-        (newValue as RootViewModelOBDEREN4015)?.ConnectDriver();
+        (oldValue as ChargerRootViewModel)?.driverInstance.DisconnectDevice();
+        (newValue as ChargerRootViewModel)?.ConnectDriver();
     }
 }
