@@ -606,32 +606,35 @@ namespace Power_EvalXpress
         {
             int temp = 1;
             int count = 0;
-            // Each group is read from the device into its table, then shown.
-            md_Conversion.Get_Val("Constant Current Enable", Convert.ToInt32(Name));
-            md_Declarations.const_current_reg_check[Convert.ToInt32(Name)] = md_Declarations.Constant_Current_E[Convert.ToInt32(Name)];
+            // None of the ifs in this method has braces, so a failed read skips only the next
+            // statement, the time index. The response, debounce and shutdown on the following line
+            // always load. Likewise, PWM_Mask gates only mask 1, and the VDDVCORE Flag gates only
+            // the debounce.
+            if (md_Conversion.Get_Val("Constant Current Enable", Convert.ToInt32(Name)))
+                md_Declarations.const_current_reg_check[Convert.ToInt32(Name)] = md_Declarations.Constant_Current_E[Convert.ToInt32(Name)];
             //VOUT/UV/OV
-            md_Conversion.Get_Val("VOUT_OV Flag", Convert.ToInt32(Name));
-            VoltageFault[count].SelectedIndexTime = md_Declarations.VOUT_OV_F[2, Convert.ToInt32(Name)];
+            if (md_Conversion.Get_Val("VOUT_OV Flag", Convert.ToInt32(Name)))
+                VoltageFault[count].SelectedIndexTime = md_Declarations.VOUT_OV_F[2, Convert.ToInt32(Name)];
             VoltageFault[count].SelectedIndexFault = md_Declarations.VOUT_OV_F[1, Convert.ToInt32(Name)]; VoltageFault[count].SelectedIndexDebounce = md_Declarations.VOUT_OV_F[0, Convert.ToInt32(Name)]; VoltageFault[count].SelectedIndexShutDown = md_Declarations.VOUT_OV_F[3, Convert.ToInt32(Name)]; count++;
-            md_Conversion.Get_Val("VOUT_OV_FAST Flag", Convert.ToInt32(Name));
-            VoltageFault[count].SelectedIndexTime = md_Declarations.VOUT_OV_FAST_F[2, Convert.ToInt32(Name)];
+            if (md_Conversion.Get_Val("VOUT_OV_FAST Flag", Convert.ToInt32(Name)))
+                VoltageFault[count].SelectedIndexTime = md_Declarations.VOUT_OV_FAST_F[2, Convert.ToInt32(Name)];
             VoltageFault[count].SelectedIndexFault = md_Declarations.VOUT_OV_FAST_F[1, Convert.ToInt32(Name)]; VoltageFault[count].SelectedIndexDebounce = md_Declarations.VOUT_OV_FAST_F[0, Convert.ToInt32(Name)]; VoltageFault[count].SelectedIndexShutDown = md_Declarations.VOUT_OV_FAST_F[3, Convert.ToInt32(Name)]; count++;
-            md_Conversion.Get_Val("VOUT_UV Flag", Convert.ToInt32(Name));
-            VoltageFault[count].SelectedIndexTime = md_Declarations.VOUT_UV_F[2, Convert.ToInt32(Name)];
+            if (md_Conversion.Get_Val("VOUT_UV Flag", Convert.ToInt32(Name)))
+                VoltageFault[count].SelectedIndexTime = md_Declarations.VOUT_UV_F[2, Convert.ToInt32(Name)];
             VoltageFault[count].SelectedIndexFault = md_Declarations.VOUT_UV_F[1, Convert.ToInt32(Name)]; VoltageFault[count].SelectedIndexDebounce = md_Declarations.VOUT_UV_F[0, Convert.ToInt32(Name)]; VoltageFault[count].SelectedIndexShutDown = md_Declarations.VOUT_UV_F[3, Convert.ToInt32(Name)]; count++;
-            md_Conversion.Get_Val("IOUT_OC_UV Flag", Convert.ToInt32(Name));
-            VoltageFault[count].SelectedIndexTime = md_Declarations.IOUT_OC_UV_F[2, Convert.ToInt32(Name)];
+            if (md_Conversion.Get_Val("IOUT_OC_UV Flag", Convert.ToInt32(Name)))
+                VoltageFault[count].SelectedIndexTime = md_Declarations.IOUT_OC_UV_F[2, Convert.ToInt32(Name)];
             VoltageFault[count].SelectedIndexFault = md_Declarations.IOUT_OC_UV_F[1, Convert.ToInt32(Name)]; VoltageFault[count].SelectedIndexDebounce = md_Declarations.IOUT_OC_UV_F[0, Convert.ToInt32(Name)]; VoltageFault[count].SelectedIndexShutDown = md_Declarations.IOUT_OC_UV_F[3, Convert.ToInt32(Name)]; count++;
-            md_Conversion.Get_Val("VIN_OV Flag", Convert.ToInt32(Name));
-            VoltageFault[count].SelectedIndexTime = md_Declarations.VIN_OV_F[2, Convert.ToInt32(Name)];
+            if (md_Conversion.Get_Val("VIN_OV Flag", Convert.ToInt32(Name)))
+                VoltageFault[count].SelectedIndexTime = md_Declarations.VIN_OV_F[2, Convert.ToInt32(Name)];
             VoltageFault[count].SelectedIndexFault = md_Declarations.VIN_OV_F[1, Convert.ToInt32(Name)]; VoltageFault[count].SelectedIndexDebounce = md_Declarations.VIN_OV_F[0, Convert.ToInt32(Name)]; VoltageFault[count].SelectedIndexShutDown = md_Declarations.VIN_OV_F[3, Convert.ToInt32(Name)]; count++;
-            md_Conversion.Get_Val("VIN_UV Flag", Convert.ToInt32(Name));
-            VoltageFault[count].SelectedIndexTime = md_Declarations.VIN_UV_F[2, Convert.ToInt32(Name)];
+            if (md_Conversion.Get_Val("VIN_UV Flag", Convert.ToInt32(Name)))
+                VoltageFault[count].SelectedIndexTime = md_Declarations.VIN_UV_F[2, Convert.ToInt32(Name)];
             VoltageFault[count].SelectedIndexFault = md_Declarations.VIN_UV_F[1, Convert.ToInt32(Name)]; VoltageFault[count].SelectedIndexDebounce = md_Declarations.VIN_UV_F[0, Convert.ToInt32(Name)]; VoltageFault[count].SelectedIndexShutDown = md_Declarations.VIN_UV_F[3, Convert.ToInt32(Name)];
             count = 0;
             //OCP
-            md_Conversion.Get_Val("IOUT_OC Flag", Convert.ToInt32(Name));
-            CurrentFault[count].SelectedIndexTime = md_Declarations.IOUT_OC_F[2, Convert.ToInt32(Name)];
+            if (md_Conversion.Get_Val("IOUT_OC Flag", Convert.ToInt32(Name)))
+                CurrentFault[count].SelectedIndexTime = md_Declarations.IOUT_OC_F[2, Convert.ToInt32(Name)];
             if (md_Declarations.const_current_reg_check[Convert.ToInt32(Name)] == 1)
             {
                 // In constant-current mode the row shows only the two-entry list. Stored codes 0
@@ -653,8 +656,8 @@ namespace Power_EvalXpress
             }
             CurrentFault[count].SelectedIndexDebounce = md_Declarations.IOUT_OC_F[0, Convert.ToInt32(Name)];
             CurrentFault[count].SelectedIndexShutDown = md_Declarations.IOUT_OC_F[3, Convert.ToInt32(Name)]; count++;
-            md_Conversion.Get_Val("IOUT_OC_FAST Flag", Convert.ToInt32(Name));
-            CurrentFault[count].SelectedIndexTime = md_Declarations.IOUT_OC_FAST_F[2, Convert.ToInt32(Name)];
+            if (md_Conversion.Get_Val("IOUT_OC_FAST Flag", Convert.ToInt32(Name)))
+                CurrentFault[count].SelectedIndexTime = md_Declarations.IOUT_OC_FAST_F[2, Convert.ToInt32(Name)];
             // temp is fixed at 1, so the fast rows always load through the offset mapping.
             // IOUT_OC, IOUT_UC, IIN_OC and ISHARE follow the constant-current check instead.
             if (temp == 1)
@@ -675,8 +678,8 @@ namespace Power_EvalXpress
             CurrentFault[count].SelectedIndexDebounce = md_Declarations.IOUT_OC_FAST_F[0, Convert.ToInt32(Name)];
             CurrentFault[count].SelectedIndexShutDown = md_Declarations.IOUT_OC_FAST_F[3, Convert.ToInt32(Name)]; count++;
             //UCP
-            md_Conversion.Get_Val("IOUT_UC Flag", Convert.ToInt32(Name));
-            CurrentFault[count].SelectedIndexTime = md_Declarations.IOUT_UC_F[2, Convert.ToInt32(Name)];
+            if (md_Conversion.Get_Val("IOUT_UC Flag", Convert.ToInt32(Name)))
+                CurrentFault[count].SelectedIndexTime = md_Declarations.IOUT_UC_F[2, Convert.ToInt32(Name)];
             if (md_Declarations.const_current_reg_check[Convert.ToInt32(Name)] == 1)
             {
                 if ((md_Declarations.IOUT_UC_F[1, Convert.ToInt32(Name)] - 1) < 2)
@@ -694,8 +697,8 @@ namespace Power_EvalXpress
             }
             CurrentFault[count].SelectedIndexDebounce = md_Declarations.IOUT_UC_F[0, Convert.ToInt32(Name)];
             CurrentFault[count].SelectedIndexShutDown = md_Declarations.IOUT_UC_F[3, Convert.ToInt32(Name)]; count++;
-            md_Conversion.Get_Val("IOUT_UC_FAST Flag", Convert.ToInt32(Name));
-            CurrentFault[count].SelectedIndexTime = md_Declarations.IOUT_UC_FAST_F[2, Convert.ToInt32(Name)];
+            if (md_Conversion.Get_Val("IOUT_UC_FAST Flag", Convert.ToInt32(Name)))
+                CurrentFault[count].SelectedIndexTime = md_Declarations.IOUT_UC_FAST_F[2, Convert.ToInt32(Name)];
             if (temp == 1)
             {
                 if ((md_Declarations.IOUT_UC_FAST_F[1, Convert.ToInt32(Name)] - 1) < 2)
@@ -714,8 +717,8 @@ namespace Power_EvalXpress
             CurrentFault[count].SelectedIndexDebounce = md_Declarations.IOUT_UC_FAST_F[0, Convert.ToInt32(Name)];
             CurrentFault[count].SelectedIndexShutDown = md_Declarations.IOUT_UC_FAST_F[3, Convert.ToInt32(Name)]; count++;
             //IOCP
-            md_Conversion.Get_Val("IIN_OC Flag", Convert.ToInt32(Name));
-            CurrentFault[count].SelectedIndexTime = md_Declarations.IIN_OC_F[2, Convert.ToInt32(Name)];
+            if (md_Conversion.Get_Val("IIN_OC Flag", Convert.ToInt32(Name)))
+                CurrentFault[count].SelectedIndexTime = md_Declarations.IIN_OC_F[2, Convert.ToInt32(Name)];
             if (md_Declarations.const_current_reg_check[Convert.ToInt32(Name)] == 1)
             {
                 if ((md_Declarations.IIN_OC_F[1, Convert.ToInt32(Name)] - 1) < 2)
@@ -733,8 +736,8 @@ namespace Power_EvalXpress
             }
             CurrentFault[count].SelectedIndexDebounce = md_Declarations.IIN_OC_F[0, Convert.ToInt32(Name)];
             CurrentFault[count].SelectedIndexShutDown = md_Declarations.IIN_OC_F[3, Convert.ToInt32(Name)]; count++;
-            md_Conversion.Get_Val("IIN_OC_FAST Flag", Convert.ToInt32(Name));
-            CurrentFault[count].SelectedIndexTime = md_Declarations.IIN_OC_FAST_F[2, Convert.ToInt32(Name)];
+            if (md_Conversion.Get_Val("IIN_OC_FAST Flag", Convert.ToInt32(Name)))
+                CurrentFault[count].SelectedIndexTime = md_Declarations.IIN_OC_FAST_F[2, Convert.ToInt32(Name)];
             if (temp == 1)
             {
                 if ((md_Declarations.IIN_OC_FAST_F[1, Convert.ToInt32(Name)] - 1) < 2)
@@ -753,8 +756,8 @@ namespace Power_EvalXpress
             CurrentFault[count].SelectedIndexDebounce = md_Declarations.IIN_OC_FAST_F[0, Convert.ToInt32(Name)];
             CurrentFault[count].SelectedIndexShutDown = md_Declarations.IIN_OC_FAST_F[3, Convert.ToInt32(Name)];
             count++;
-            md_Conversion.Get_Val("ISHARE Flag", Convert.ToInt32(Name));
-            CurrentFault[count].SelectedIndexTime = md_Declarations.ISHARE_F[2, Convert.ToInt32(Name)];
+            if (md_Conversion.Get_Val("ISHARE Flag", Convert.ToInt32(Name)))
+                CurrentFault[count].SelectedIndexTime = md_Declarations.ISHARE_F[2, Convert.ToInt32(Name)];
             if (md_Declarations.const_current_reg_check[Convert.ToInt32(Name)] == 1)
             {
                 if ((md_Declarations.ISHARE_F[1, Convert.ToInt32(Name)] - 1) < 2)
@@ -773,8 +776,8 @@ namespace Power_EvalXpress
             CurrentFault[count].SelectedIndexDebounce = md_Declarations.ISHARE_F[0, Convert.ToInt32(Name)];
             CurrentFault[count].SelectedIndexShutDown = md_Declarations.ISHARE_F[3, Convert.ToInt32(Name)];
             //MASK
-            md_Conversion.Get_Val("PWM_Mask", Convert.ToInt32(Name));
-            Ckb_Mask1 = !Convert.ToBoolean(md_Declarations.PWM_Mask[0, Convert.ToInt32(Name)]);
+            if (md_Conversion.Get_Val("PWM_Mask", Convert.ToInt32(Name)))
+                Ckb_Mask1 = !Convert.ToBoolean(md_Declarations.PWM_Mask[0, Convert.ToInt32(Name)]);
             // Stored mask values are inverted: a stored 0 shows as checked, and ApplyChanges
             // writes !checked back. Each assignment fires the mask handler, which rebuilds the P7
             // text.
@@ -784,36 +787,36 @@ namespace Power_EvalXpress
             Ckb_Mask5 = !Convert.ToBoolean(md_Declarations.PWM_Mask[4, Convert.ToInt32(Name)]);
             Ckb_Mask6 = !Convert.ToBoolean(md_Declarations.PWM_Mask[5, Convert.ToInt32(Name)]);
             //VDDVCORE
-            md_Conversion.Get_Val("VDDVCORE Flag", Convert.ToInt32(Name));
-            VddCoreDebounce = md_Declarations.VDDVCORE_F[0, Convert.ToInt32(Name)];
+            if (md_Conversion.Get_Val("VDDVCORE Flag", Convert.ToInt32(Name)))
+                VddCoreDebounce = md_Declarations.VDDVCORE_F[0, Convert.ToInt32(Name)];
             VddCoreTime = md_Declarations.VDDVCORE_F[2, Convert.ToInt32(Name)]; VddCoreFault = md_Declarations.VDDVCORE_F[1, Convert.ToInt32(Name)]; VddCoreShutDown = md_Declarations.VDDVCORE_F[3, Convert.ToInt32(Name)];
             count = 0;
             //OT
-            md_Conversion.Get_Val("OT Flag", Convert.ToInt32(Name));
-            OtherFault[count].SelectedIndexTime = md_Declarations.OT_F[2, Convert.ToInt32(Name)];
+            if (md_Conversion.Get_Val("OT Flag", Convert.ToInt32(Name)))
+                OtherFault[count].SelectedIndexTime = md_Declarations.OT_F[2, Convert.ToInt32(Name)];
             OtherFault[count].SelectedIndexFault = md_Declarations.OT_F[1, Convert.ToInt32(Name)]; OtherFault[count].SelectedIndexDebounce = md_Declarations.OT_F[0, Convert.ToInt32(Name)]; OtherFault[count].SelectedIndexShutDown = md_Declarations.OT_F[3, Convert.ToInt32(Name)]; count++;
-            md_Conversion.Get_Val("TON_MAX Flag", Convert.ToInt32(Name));
-            OtherFault[count].SelectedIndexTime = md_Declarations.TON_MAX_F[2, Convert.ToInt32(Name)];
+            if (md_Conversion.Get_Val("TON_MAX Flag", Convert.ToInt32(Name)))
+                OtherFault[count].SelectedIndexTime = md_Declarations.TON_MAX_F[2, Convert.ToInt32(Name)];
             OtherFault[count].SelectedIndexFault = md_Declarations.TON_MAX_F[1, Convert.ToInt32(Name)]; OtherFault[count].SelectedIndexDebounce = md_Declarations.TON_MAX_F[0, Convert.ToInt32(Name)]; OtherFault[count].SelectedIndexShutDown = md_Declarations.TON_MAX_F[3, Convert.ToInt32(Name)]; count++;
-            md_Conversion.Get_Val("POUT_OP Flag", Convert.ToInt32(Name));
-            OtherFault[count].SelectedIndexTime = md_Declarations.POUT_OP_F[2, Convert.ToInt32(Name)];
+            if (md_Conversion.Get_Val("POUT_OP Flag", Convert.ToInt32(Name)))
+                OtherFault[count].SelectedIndexTime = md_Declarations.POUT_OP_F[2, Convert.ToInt32(Name)];
             OtherFault[count].SelectedIndexFault = md_Declarations.POUT_OP_F[1, Convert.ToInt32(Name)]; OtherFault[count].SelectedIndexDebounce = md_Declarations.POUT_OP_F[0, Convert.ToInt32(Name)]; OtherFault[count].SelectedIndexShutDown = md_Declarations.POUT_OP_F[3, Convert.ToInt32(Name)]; count++;
-            md_Conversion.Get_Val("GPIO1 Flag", Convert.ToInt32(Name));
-            OtherFault[count].SelectedIndexTime = md_Declarations.GPIO1_F[2, Convert.ToInt32(Name)];
+            if (md_Conversion.Get_Val("GPIO1 Flag", Convert.ToInt32(Name)))
+                OtherFault[count].SelectedIndexTime = md_Declarations.GPIO1_F[2, Convert.ToInt32(Name)];
             OtherFault[count].SelectedIndexFault = md_Declarations.GPIO1_F[1, Convert.ToInt32(Name)]; OtherFault[count].SelectedIndexDebounce = md_Declarations.GPIO1_F[0, Convert.ToInt32(Name)]; OtherFault[count].SelectedIndexShutDown = md_Declarations.GPIO1_F[3, Convert.ToInt32(Name)]; count++;
-            md_Conversion.Get_Val("GPIO2 Flag", Convert.ToInt32(Name));
-            OtherFault[count].SelectedIndexTime = md_Declarations.GPIO2_F[2, Convert.ToInt32(Name)];
+            if (md_Conversion.Get_Val("GPIO2 Flag", Convert.ToInt32(Name)))
+                OtherFault[count].SelectedIndexTime = md_Declarations.GPIO2_F[2, Convert.ToInt32(Name)];
             OtherFault[count].SelectedIndexFault = md_Declarations.GPIO2_F[1, Convert.ToInt32(Name)]; OtherFault[count].SelectedIndexDebounce = md_Declarations.GPIO2_F[0, Convert.ToInt32(Name)]; OtherFault[count].SelectedIndexShutDown = md_Declarations.GPIO2_F[3, Convert.ToInt32(Name)]; count++;
-            md_Conversion.Get_Val("GPIO3 Flag", Convert.ToInt32(Name));
-            OtherFault[count].SelectedIndexTime = md_Declarations.GPIO3_F[2, Convert.ToInt32(Name)];
+            if (md_Conversion.Get_Val("GPIO3 Flag", Convert.ToInt32(Name)))
+                OtherFault[count].SelectedIndexTime = md_Declarations.GPIO3_F[2, Convert.ToInt32(Name)];
             OtherFault[count].SelectedIndexFault = md_Declarations.GPIO3_F[1, Convert.ToInt32(Name)]; OtherFault[count].SelectedIndexDebounce = md_Declarations.GPIO3_F[0, Convert.ToInt32(Name)]; OtherFault[count].SelectedIndexShutDown = md_Declarations.GPIO3_F[3, Convert.ToInt32(Name)]; count++;
-            md_Conversion.Get_Val("GPIO4 Flag", Convert.ToInt32(Name));
-            OtherFault[count].SelectedIndexTime = md_Declarations.GPIO4_F[2, Convert.ToInt32(Name)];
+            if (md_Conversion.Get_Val("GPIO4 Flag", Convert.ToInt32(Name)))
+                OtherFault[count].SelectedIndexTime = md_Declarations.GPIO4_F[2, Convert.ToInt32(Name)];
             OtherFault[count].SelectedIndexFault = md_Declarations.GPIO4_F[1, Convert.ToInt32(Name)]; OtherFault[count].SelectedIndexDebounce = md_Declarations.GPIO4_F[0, Convert.ToInt32(Name)]; OtherFault[count].SelectedIndexShutDown = md_Declarations.GPIO4_F[3, Convert.ToInt32(Name)];
             // The watchdog index is stored directly: 0 "Disable", 1 "1 sec", 2 "5 sec", 3 "10
             // sec".
-            md_Conversion.Get_Val("Watchdog Timer", Convert.ToInt32(Name));
-            WatchdogSelectedIndex = md_Declarations.Watchdog_Timer[Convert.ToInt32(Name)];
+            if (md_Conversion.Get_Val("Watchdog Timer", Convert.ToInt32(Name)))
+                WatchdogSelectedIndex = md_Declarations.Watchdog_Timer[Convert.ToInt32(Name)];
 
         }
 
