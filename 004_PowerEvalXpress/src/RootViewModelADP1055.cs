@@ -137,6 +137,9 @@ public partial class RootViewModelADP1055 : RootViewModel
             return;
         }
         md_Load_Save.Load_Settings(fileName, md_Declarations.Selected_ID, "All");
+        // The device now holds the file alone: nothing queued before it waits.
+        ChangedRegisterValue.Clear();
+        ApplyChangeBG = EEPROMBtnBG = ButtonBackground;
         FeatureList shown = Feature;
         foreach (EntityStruct tab in FooterItems)
         {

@@ -23,14 +23,15 @@ namespace Power_EvalXpress
         /// <summary>
         /// Reads ("R") or read-modify-writes ("W") bits hiBit..loBit of command cmd on device id;
         /// "S" sends the command byte alone. cmd is a command code (0–255 or 0xFExx) or a
-        /// register-table row (0–511, row 256+k being 0xFE00+k). The register is one byte when hiBit
-        /// is below 8, else two (low byte first). Returns whether the transfer went through.
+        /// register-table row (0–511, row 256+k being 0xFE00+k). The transfer takes the register's
+        /// own size from the register list (md_Declarations.Reg column 2, low byte first); the
+        /// field only picks the bits. Returns whether the transfer went through.
         /// </summary>
         public static bool I2C(int id, int cmd, string mode, int hiBit, int loBit, ref int val)
         {
             int row = Convert.ToInt32(md_Conversion.Ext_Add_Conv(cmd, "4G"));
             int code = row > 255 ? 0xFE00 + row - 256 : row;
-            int bytes = hiBit / 8 + 1;
+            int bytes = Math.Max(Convert.ToInt32(md_Declarations.Reg[row, 2]), hiBit / 8 + 1);
             int mask = (int)((1L << (hiBit - loBit + 1)) - 1);
             int reg = 0;
 

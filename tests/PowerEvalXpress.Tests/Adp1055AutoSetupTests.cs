@@ -3,6 +3,7 @@ using System.IO;
 using System.Threading.Tasks;
 using Avalonia.Headless.XUnit;
 using Power_EvalXpress;
+using Power_EvalXpress.Views;
 using Xunit;
 
 namespace PowerEvalXpress.Tests;
@@ -119,5 +120,7 @@ public class Adp1055AutoSetupTests
 
         Assert.Equal(FeatureList.ADP1055FilterSetting, root.Feature);
         Assert.Equal(5, VoutCommandOnChip(), 3);
+        // The wizard's settings give the filter a finite zero and pole.
+        Assert.StartsWith("Zero 1541 Hz   Pole 16548 Hz", ((FilterSettingViewModel)root.Page.DataContext).Reading);
     }
 }

@@ -24,7 +24,7 @@ public class Adp1055DataFilesTests
         Assert.Equal(new object[] { "VOUT_COMMAND", "RW", "2", 0 }, Row(0x21));
         Assert.Equal(new object[] { "STATUS_WORD", "RO", "2", 0 }, Row(0x79));
         Assert.Equal(new object[] { "STORE_USER_ALL", "WO", "1", 1 }, Row(0x15));
-        Assert.Equal(new object[] { "PMBUS_CMD_MASK", "B", 1, 0 }, Row(0xF4));
+        Assert.Equal(new object[] { "PMBUS_CMD_MASK", "B", "32", 0 }, Row(0xF4));
         Assert.Equal(new object[] { "IIN_SCALE_MONITOR", "RW", "2", 0 }, Row(256 + 0x59));
         Assert.Equal("Vin", md_Declarations.Board_Name[0, 0]);
         Assert.Equal("SR 2", md_Declarations.Board_Name[37, 0]);

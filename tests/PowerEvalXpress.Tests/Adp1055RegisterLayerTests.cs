@@ -21,6 +21,7 @@ public class Adp1055RegisterLayerTests
     internal static void Connect(bool adapter)
     {
         Environment.SetEnvironmentVariable("AARDVARK_NO_ADAPTER", adapter ? null : "1");
+        new md_Load_Save().Load_Reg_Map();
         new md_Aardvark_RALDAREN().Find_Devices();
         md_Aardvark_RALDAREN.Add_Devices();
         md_Declarations.isTabLoaded = false;
@@ -69,6 +70,20 @@ public class Adp1055RegisterLayerTests
             register = md_Declarations.Reg_Value[256 + 0x53, 0];
         }
         Assert.Equal(0x80 | 100, register);
+    }
+
+    [AvaloniaFact]
+    public void ALowByteFieldKeepsTheHighByteOfItsWordRegister()
+    {
+        Connect(true);
+        int word = 0x0300;
+        md_Aardvark_RALDAREN.I2C(0, 0xFE30, "W", 15, 0, ref word);
+        md_Declarations.VOUT_OV_F[0, 0] = 5;
+
+        md_Conversion.Set_Val("VOUT_OV Flag", 0, true);
+
+        md_Aardvark_RALDAREN.I2C(0, 0xFE30, "R", 15, 0, ref word);
+        Assert.Equal(0x0305, word);
     }
 
     [AvaloniaFact]

@@ -72,6 +72,16 @@ public class Adp1055SetupTests
         Assert.Empty(root.ChangedRegisterValue);
         Assert.NotEqual(Colors.Red, ((ISolidColorBrush)root.ApplyChangeBG).Color);
         Assert.Equal(2 / 13.0, ScaleLoopOnChip(), 3);
+
+        // A change queued, then a settings file loaded: the device holds the file alone.
+        md_Declarations.ModH[1, 0] = 100;
+        md_Conversion.Set_Val("ModH", 0);
+        await root.LoadSettingsCommand.ExecuteAsync(FullBridge);
+        Assert.NotEqual(Colors.Red, ((ISolidColorBrush)root.EEPROMBtnBG).Color);
+        root.ApplyCommand.Execute(null);
+        int modulationLimit = 0;
+        md_Aardvark_RALDAREN.I2C(0, 0xFE53, "R", 7, 0, ref modulationLimit);
+        Assert.Equal(0x80, modulationLimit);
     }
 
     // VOUT_SCALE_LOOP as the device holds it (read raw: Get_Val would refill the values that Apply
