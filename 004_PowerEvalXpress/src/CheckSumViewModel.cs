@@ -167,8 +167,8 @@ namespace Power_EvalXpress
 
                         data.Add = Conversion.Hex(i) + " h";
                         data.Name = md_Declarations.Reg[i, 0].ToString();
-                        data.DeviceValue = md_Declarations.checksum_block[chk_i, 0] + " h";
-                        data.FileVAlue = md_Declarations.checksum_block[chk_i, 1] + " h";
+                        data.DeviceValue = md_Declarations.checksum_block[chk_i, 1] + " h";
+                        data.FileVAlue = md_Declarations.checksum_block[chk_i, 0] + " h";
 
                         Result_Text = "Error";
                         Lv_Reg.Add(data);

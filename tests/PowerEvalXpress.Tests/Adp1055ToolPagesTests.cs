@@ -116,6 +116,13 @@ public class Adp1055ToolPagesTests
             Assert.Equal("Error", vm.Lbl_CompareChecksums);
             InfoData row = Assert.Single(vm.Lv_Reg);
             Assert.Equal(("21 h", "VOUT_COMMAND"), (row.Add, row.Name));
+
+            // A file whose first SMBALERT_MASK byte differs: the chip's mask stands under Device.
+            File.WriteAllText(file, File.ReadAllText(file).Replace("Reg(1Bh) = 00", "Reg(1Bh) = 01"));
+            md_Load_Save.File_CRC(file, 0);
+            vm.Btn_CompareChecksum_ClickCommand.Execute(null);
+            InfoData mask = Assert.Single(vm.Lv_Reg, r => r.Add == "1B h");
+            Assert.Equal(("00", "01"), (mask.DeviceValue[..2], mask.FileVAlue[..2]));
         }
         finally
         {
