@@ -199,8 +199,12 @@ namespace Power_EvalXpress
             try
             {
                 // The old keycode is packed in reverse order. Text "abcd" becomes the bytes
-                // 'd','c','b','a'. Hex "11223344" becomes 0x44,0x33,0x22,0x11. Only these two
-                // paths exist here; any type other than 0 is parsed as 8 hex digits.
+                // 'd','c','b','a'. Hex "11223344" becomes 0x44,0x33,0x22,0x11. A decimal key is
+                // first turned into 8 hex digits, as the new one is below.
+                if (OldKeyCodeType == 2)
+                {
+                    CHR = Convert.ToString((Microsoft.VisualBasic.CompilerServices.Conversions.ToLong(Txt1)), 16).PadLeft(8, '0').ToCharArray();
+                }
                 if (OldKeyCodeType == 0)
                 {
                     for (int K = 3; K >= 0; K--)

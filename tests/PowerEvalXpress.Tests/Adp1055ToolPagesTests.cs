@@ -193,6 +193,12 @@ public class Adp1055ToolPagesTests
         vm.Finish_ClickCommand.Execute(null);
         Assert.Equal("Keycode changed.", vm.Lbl_warning);
 
+        // The current key given in decimal.
+        vm = new ChangeKeynodeViewModel(root) { OldKeyCodeType = 2, Txt1 = "4294967295", NewKeyCodeType = 1 };
+        vm.Txt2 = vm.Txt3 = "FFFFFFFF";
+        vm.Finish_ClickCommand.Execute(null);
+        Assert.Equal("Keycode changed.", vm.Lbl_warning);
+
         Assert.Equal("FFFFFFFF", new ChangeKeynodeViewModel(root).Txt1);
     }
 
