@@ -77,7 +77,7 @@ namespace Power_EvalXpress
 
             // The register column spans both rows of the main grid, so it runs alongside the
             // details panel and the button bar.
-            var registerScroller = new ScrollViewer { Content = registerColumn };
+            var registerScroller = new ScrollViewer { HorizontalScrollBarVisibility = ScrollBarVisibility.Auto, Content = registerColumn };
             Grid.SetColumn(registerScroller, 0);
             Grid.SetRowSpan(registerScroller, 2);
 

@@ -45,7 +45,7 @@ public partial class EngineeringOBDEREN4162 : UserControl
         contentGrid.Children.Add(CreateRegisterSection(9, "User Alert Limit (Read/Write)", "RegisterMap_user_alert_limit", UserAlertLimitItemTemplate()));
         contentGrid.Children.Add(CreateRegisterSection(10, "User Status (Read Only)", "RegisterMap_user_status", UserStatusItemTemplate()));
 
-        var registerScroll = new ScrollViewer { Content = contentGrid };
+        var registerScroll = new ScrollViewer { HorizontalScrollBarVisibility = ScrollBarVisibility.Auto, Content = contentGrid };
         Grid.SetColumn(registerScroll, 0);
         Grid.SetRowSpan(registerScroll, 2);
 
