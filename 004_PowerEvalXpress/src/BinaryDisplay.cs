@@ -161,6 +161,8 @@ namespace Power_EvalXpress
                 // BinaryDataChangeHandler returns without touching the checkboxes.
                 SetValue(ValueProperty, curVal);
                 isDataChangeTrigerred = false;
+                // The bound source may hold another value than curVal (the chip's): show that one.
+                Avalonia.Data.BindingOperations.GetBindingExpressionBase(this, ValueProperty)?.UpdateTarget();
             }
         }
 

@@ -23,6 +23,8 @@ public sealed class FakeBridgeDevice : IUSBAdapter
     /// <summary>When set, no reply is ever sent.</summary>
     public bool Silent { get; set; }
     public string PlatformInfo { get; set; } = "Bridge\n1.1.7";
+    /// <summary>Bits of a word a write sets; the chip keeps the others 0 (reserved bits).</summary>
+    public ushort WritableBits { get; set; } = 0xFFFF;
 
     /// <summary>Puts a new fake behind bridge, as Bridge.Open would with a real adapter.</summary>
     public static FakeBridgeDevice AttachTo(Bridge bridge)
@@ -62,7 +64,7 @@ public sealed class FakeBridgeDevice : IUSBAdapter
                 if (frame[3] != ChipAddress)
                     status = status == 0 ? (byte)1 : status;
                 else
-                    Registers[frame[4]] = frame.Skip(5).ToArray();
+                    Registers[frame[4]] = frame.Skip(5).Select((b, i) => (byte)(b & WritableBits >> 8 * i)).ToArray();
                 break;
         }
         byte[] reply = new byte[] { (byte)(payload.Length + 2), status, command }.Concat(payload).ToArray();

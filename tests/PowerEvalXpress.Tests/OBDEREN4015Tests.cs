@@ -79,7 +79,7 @@ public class OBDEREN4015Tests
     }
 
     [AvaloniaFact]
-    public void EngineeringReadsARegisterIntoItsRow()
+    public void EngineeringRowShowsTheChipsValueOnReadAndAfterAWrite()
     {
         var (root, device) = Choose4015();
         device.Registers[0x11] = new byte[] { 0x00, 0xC0 };
@@ -89,6 +89,10 @@ public class OBDEREN4015Tests
         RegisterRow row = engineering.RegisterMap_user_alert_limit.Single(r => r.RegisterAdd == "0x11");
         Assert.Equal("qcount_hi_alert_limit", row.Name);
         Assert.Equal(0xC000, row.BinData);
+
+        device.WritableBits = 0x00FF;
+        row.Write(0x0123);
+        Assert.Equal(0x23, row.BinData); // the chip's value after the write, not the one written
     }
 
     [AvaloniaFact]

@@ -58,6 +58,7 @@ public class OBDEREN4162Tests
         FakeBridgeDevice device = AttachFake(root.driverInstance);
         device.Registers[0x1A] = new byte[] { 0x05, 0x00 };
         device.Registers[0x34] = new byte[] { 0x40, 0x00 };
+        device.WritableBits = 0x00FF;
 
         var engineering = new EngineeringOBDEREN4162ViewModel(root);
         RegisterRow setting = engineering.RegisterMap_charger_settings.Single(row => row.RegisterAdd == "0x1A");
@@ -65,10 +66,11 @@ public class OBDEREN4162Tests
         Assert.Equal(5, setting.BinData);
         Assert.Equal(0x40, state.BinData);
 
-        setting.BinData = 0x07;
+        setting.BinData = 0x0107;
         state.BinData = 0x41;
 
         Assert.Equal(0x07, device.Word(0x1A));
+        Assert.Equal(0x07, setting.BinData); // the row shows what the chip holds after the write
         Assert.Equal(0x40, device.Word(0x34)); // read-only rows are never written
     }
 
@@ -86,11 +88,14 @@ public class OBDEREN4162Tests
         engineering.ExportRegistersToExcel(path);
         device.Registers.Clear();
         engineering.ImportRegistersFromExcel(path);
+        var disconnected = new EngineeringOBDEREN4162ViewModel(new RootViewModelOBDEREN4162());
+        disconnected.ImportRegistersFromExcel(path);
         File.Delete(path);
 
         Assert.Equal(0x0005, device.Word(0x1A));
         Assert.Equal(0x1234, device.Word(0x25));
         Assert.False(device.Registers.ContainsKey(0x36));
+        Assert.Equal(0, disconnected.RegisterMap_charger_settings.Single(row => row.RegisterAdd == "0x1A").BinData);
     }
 
     [AvaloniaFact]

@@ -181,7 +181,8 @@ public partial class EngineeringOBDEREN4162ViewModel : BaseViewModel
 
 /// <summary>
 /// One register row of the Engineering page. RegisterAdd ("0xNN") keys the help text and
-/// BinaryDisplay's RW_Map; a change of BinData in a read/write row is written to the chip.
+/// BinaryDisplay's RW_Map; a change of BinData in a read/write row is written to the chip, and the
+/// row then shows the chip's value.
 /// </summary>
 public partial class RegisterRow : BaseViewModel
 {
@@ -208,11 +209,12 @@ public partial class RegisterRow : BaseViewModel
     [ObservableProperty]
     private ushort _binData;
 
-    partial void OnBinDataChanged(ushort value)
+    partial void OnBinDataChanged(ushort oldValue, ushort newValue)
     {
         if (!showing && !ReadOnly)
         {
-            driver.WriteReg(Address, value);
+            Show(oldValue);
+            Write(newValue);
         }
     }
 
@@ -233,10 +235,13 @@ public partial class RegisterRow : BaseViewModel
         }
     }
 
+    /// <summary>
+    /// Writes the register and shows what the chip then holds (a failed read keeps the row's value).
+    /// </summary>
     public void Write(ushort value)
     {
         driver.WriteReg(Address, value);
-        Show(value);
+        Read();
     }
 
     private void Show(ushort value)
