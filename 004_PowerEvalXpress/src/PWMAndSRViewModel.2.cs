@@ -519,6 +519,12 @@ namespace Power_EvalXpress
                 }
                 SideArrowItems.Add(ArrowDataItem);
             }
+            // Each row's TR / TF arrows step its own rising / falling edge.
+            for (int i = 0; i <= 5; i++)
+            {
+                ArrowData rise = SideArrowItems[2 * i], fall = SideArrowItems[2 * i + 1];
+                Data[i].StepCommand = new RelayCommand<object>(side => StepEdge(Convert.ToString(side).StartsWith("Tr") ? rise : fall, side));
+            }
         }
     }
 }

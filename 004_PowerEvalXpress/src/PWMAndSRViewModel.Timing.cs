@@ -390,10 +390,22 @@ namespace Power_EvalXpress
             {
                 return;
             }
-            float time = X_2_T((float)Math.Clamp(_initialLeft + x - _initialPointerX, 0, 344));
-            int name = Conversions.ToInteger(Name);
-            ArrowData arrow = SelectedTile;
-            EdgeTimes(arrow.Index / 2)[arrow.Index % 2, name] = time;
+            MoveEdge(SelectedTile, X_2_T((float)Math.Clamp(_initialLeft + x - _initialPointerX, 0, 344)));
+        }
+
+        // A row's TR / TF arrow ("TrLeft", "TrRight", "TfLeft", "TfRight"): moves that edge one
+        // 5 ns step within the period, as dragging its handle does, and queues it for Apply.
+        private void StepEdge(ArrowData arrow, object commandParameter)
+        {
+            float time = EdgeTimes(arrow.Index / 2)[arrow.Index % 2, Conversions.ToInteger(Name)];
+            MoveEdge(arrow, Math.Clamp(Snap(time + StepOf(commandParameter) * 0.005), 0, X_2_T(344)));
+            md_Conversion.Set_Val(EdgeRegister(arrow.Index), Conversions.ToInteger(Name), false);
+        }
+
+        // Puts the edge of arrow at time and draws the waveforms again.
+        private void MoveEdge(ArrowData arrow, float time)
+        {
+            EdgeTimes(arrow.Index / 2)[arrow.Index % 2, Conversions.ToInteger(Name)] = time;
             TimesToPositions();
             arrow.Left = T_2_X(time);
             if (arrow.Index % 2 == 0)

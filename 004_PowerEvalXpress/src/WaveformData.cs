@@ -1,3 +1,4 @@
+using System.Windows.Input;
 using Avalonia.Media;
 using CommunityToolkit.Mvvm.ComponentModel;
 
@@ -13,6 +14,9 @@ namespace Power_EvalXpress
         private string _riseTime;
         [ObservableProperty]
         private string _fallTime;
+        // The row's TR / TF arrows, set by the page: each steps this output's edge.
+        [ObservableProperty]
+        private ICommand _stepCommand;
 
         public bool Enabled { get; }
         public string Name { get; }

@@ -19,7 +19,7 @@ namespace PowerEvalXpress.Tests;
 /// </summary>
 public class Adp1055PwmAndSrTests
 {
-    private const int OUTA_RISE = 0xFE0D, OUTB_RISE = 0xFE0F;
+    private const int OUTA_RISE = 0xFE0D, OUTB_RISE = 0xFE0F, OUTB_FALL = 0xFE10;
 
     // Starts on Setup with the settings file of a topology and the chip switching at 100 kHz
     // (FREQUENCY_SWITCH 400 x 2^-2: a 10 us period), then opens the page from Setup's button.
@@ -120,6 +120,15 @@ public class Adp1055PwmAndSrTests
         // Dragged past the period's end, the edge stops at the end.
         Click(handle, 400);
         Assert.Equal("10", vm.OUTA_PWM.RiseTime);
+
+        // The OUTB row's TF right arrow steps OUTB's falling edge, queued for Apply.
+        float fall = OnChip(OUTB_FALL);
+        PWM_TrTfSidePanel outB = page.GetVisualDescendants().OfType<PWM_TrTfSidePanel>().ElementAt(1);
+        Click(outB.GetVisualDescendants().OfType<Button>().Single(button => "TfRight".Equals(button.CommandParameter)));
+        Assert.Equal(fall + 0.005f, float.Parse(vm.OUTB_PWM.FallTime), 3);
+        Assert.Equal(fall, OnChip(OUTB_FALL), 3);
+        root.ApplyCommand.Execute(null);
+        Assert.Equal(fall + 0.005f, OnChip(OUTB_FALL), 3);
     }
 
     [AvaloniaFact]
