@@ -81,33 +81,33 @@ public class PWMSidePanelControlTemplate : TemplatedControl
    /// also renames its attribute there.
    /// </summary>
    public static readonly StyledProperty<bool> Is_CheckedProperty =
-       AvaloniaProperty.Register<ProgressBarControl, bool>(nameof(Is_Checked));
+       AvaloniaProperty.Register<PWMSidePanelControlTemplate, bool>(nameof(Is_Checked));
 
    /// <summary>
    /// A bool styled property with no default starts false, so the indicator stays hidden unless it
    /// is set.
    /// </summary>
    public static readonly StyledProperty<bool> IsIndicatorVisProperty =
-      AvaloniaProperty.Register<ProgressBarControl, bool>(nameof(IsIndicatorVis));
+      AvaloniaProperty.Register<PWMSidePanelControlTemplate, bool>(nameof(IsIndicatorVis));
 
    public static readonly StyledProperty<SolidColorBrush> LblModRColorProperty =
-       AvaloniaProperty.Register<ProgressBarControl, SolidColorBrush>(nameof(LblModRColor));
+       AvaloniaProperty.Register<PWMSidePanelControlTemplate, SolidColorBrush>(nameof(LblModRColor));
 
    public static readonly StyledProperty<SolidColorBrush> LblColorProperty =
-       AvaloniaProperty.Register<ProgressBarControl, SolidColorBrush>(nameof(LblColor));
+       AvaloniaProperty.Register<PWMSidePanelControlTemplate, SolidColorBrush>(nameof(LblColor));
 
    public static readonly StyledProperty<SolidColorBrush> LblModFColorProperty =
-       AvaloniaProperty.Register<ProgressBarControl, SolidColorBrush>(nameof(LblModFColor));
+       AvaloniaProperty.Register<PWMSidePanelControlTemplate, SolidColorBrush>(nameof(LblModFColor));
 
    public static readonly StyledProperty<SolidColorBrush> LblVsbFColorProperty =
-       AvaloniaProperty.Register<ProgressBarControl, SolidColorBrush>(nameof(LblVsbFColor));
+       AvaloniaProperty.Register<PWMSidePanelControlTemplate, SolidColorBrush>(nameof(LblVsbFColor));
 
    public static readonly StyledProperty<SolidColorBrush> LblVsbRColorProperty =
-       AvaloniaProperty.Register<ProgressBarControl, SolidColorBrush>(nameof(LblVsbRColor));
+       AvaloniaProperty.Register<PWMSidePanelControlTemplate, SolidColorBrush>(nameof(LblVsbRColor));
 
    public static readonly StyledProperty<SolidColorBrush> LblADTFColorProperty =
-       AvaloniaProperty.Register<ProgressBarControl, SolidColorBrush>(nameof(LblADTFColor));
+       AvaloniaProperty.Register<PWMSidePanelControlTemplate, SolidColorBrush>(nameof(LblADTFColor));
 
    public static readonly StyledProperty<SolidColorBrush> LblADTRColorProperty =
-       AvaloniaProperty.Register<ProgressBarControl, SolidColorBrush>(nameof(LblADTRColor));
+       AvaloniaProperty.Register<PWMSidePanelControlTemplate, SolidColorBrush>(nameof(LblADTRColor));
 }
