@@ -3,6 +3,8 @@ using Avalonia.Headless;
 using Power_EvalXpress;
 
 [assembly: AvaloniaTestApplication(typeof(PowerEvalXpress.Tests.TestApp))]
+// The tests share the program's static state (md_Declarations): one at a time, none interleaved.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
 namespace PowerEvalXpress.Tests;
 
