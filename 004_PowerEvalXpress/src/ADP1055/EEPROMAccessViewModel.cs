@@ -148,6 +148,7 @@ namespace Power_EvalXpress.ADP1055
             {
                 LocationValue[i].Location = i;
                 LocationValue[i].Value = 0;
+                md_Declarations.EEPROM_GUI_Val[i, CmbSelectedIndex + p, Conversions.ToInteger(Name)] = 0;
             }
             LabelCnt = "512 Characters left";
             TxtInputeeprom = "";
