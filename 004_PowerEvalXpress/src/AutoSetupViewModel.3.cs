@@ -235,11 +235,14 @@ namespace Power_EvalXpress
             thres_calcuation();
 
             frequency_calculation();
-            // This sets VOUT_COMMAND back to the raw wizard voltage, replacing the clamped value
-            // thres_calcuation left in the array.
-            md_Declarations.VOUT_COMMAND[Conversions.ToInteger(Name)] = (float)md_Declarations.Board_wiz_voltage[Conversions.ToInteger(Name)];
+            // When a positive wizard voltage was entered, this sets VOUT_COMMAND back to the raw
+            // wizard voltage, replacing the clamped value thres_calcuation left in the array.
+            if (md_Declarations.Board_wiz_voltage[Conversions.ToInteger(Name)] > 0.0d)
+            {
+                md_Declarations.VOUT_COMMAND[Conversions.ToInteger(Name)] = (float)md_Declarations.Board_wiz_voltage[Conversions.ToInteger(Name)];
 
-            md_Conversion.Set_Val("VOUT_COMMAND", Conversions.ToInteger(Name));
+                md_Conversion.Set_Val("VOUT_COMMAND", Conversions.ToInteger(Name));
+            }
 
             cmd_calculation();
 
