@@ -134,7 +134,7 @@ namespace Power_EvalXpress
                     }
                     else
                     {
-                        (Children[16 - i - 1] as Control).IsVisible = false;
+                        Children[16 - i - 1].IsEnabled = true;
                     }
                 }
             }
