@@ -36,9 +36,9 @@ private void TextBox_KeyDown(object? sender, KeyEventArgs e)
 /// </summary>
 private void updateValues()
 {
-    YAxis_Values = new YAxisValues(Icharge_JEITA_0, Icharge_JEITA_1, Icharge_JEITA_2, Icharge_JEITA_3, Icharge_JEITA_4, Icharge_JEITA_5, Icharge_JEITA_6);
+    YAxis_Values = new YAxisValues(Vcharge_JEITA_0, Vcharge_JEITA_1, Vcharge_JEITA_2, Vcharge_JEITA_3, Vcharge_JEITA_4, Vcharge_JEITA_5, Vcharge_JEITA_6);
     Voltage_Axis.YAxis = YAxis_Values.getYaxis();
-    Curr_Values = new YAxisValues(Vcharge_JEITA_0, Vcharge_JEITA_1, Vcharge_JEITA_2, Vcharge_JEITA_3, Vcharge_JEITA_4, Vcharge_JEITA_5, Vcharge_JEITA_6);
+    Curr_Values = new YAxisValues(Icharge_JEITA_0, Icharge_JEITA_1, Icharge_JEITA_2, Icharge_JEITA_3, Icharge_JEITA_4, Icharge_JEITA_5, Icharge_JEITA_6);
     Current_Axis.YAxis = Curr_Values.getYaxis();
 }
     
