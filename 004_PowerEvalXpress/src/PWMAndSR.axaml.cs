@@ -655,7 +655,8 @@ public partial class PWMAndSR : UserControl
     }
 
     /// <summary>
-    /// _isMouseOverButton starts true and the handlers shown only ever set it to false.
+    /// _isMouseOverButton starts true; the exit handlers set it to false and the entry handler back
+    /// to true.
     /// </summary>
     private void Button_PointerExited_16(object sender, PointerEventArgs e)
     {
@@ -663,12 +664,12 @@ public partial class PWMAndSR : UserControl
     }
 
     /// <summary>
-    /// Entering the button with the pointer calls the same view model method as clicking it in
-    /// ClickHandler, so hovering alone applies the step.
+    /// Entering the button with the pointer only records that the pointer is over it; the step is
+    /// applied by ClickHandler.
     /// </summary>
     private void Button_PointerEntered_17(object sender, PointerEventArgs e)
     {
-        pWM.LeftRightBtnFBOUTlick(((Button)sender).CommandParameter);
+        _isMouseOverButton = true;
     }
 
     private void ClickHandler(object sender, RoutedEventArgs e)
