@@ -189,14 +189,16 @@ namespace Power_EvalXpres
                     ShowMessage(ex.Message);
                 }
             }
-            // This branch has no try/catch, so bad mantissa or exponent text throws out of the
-            // command.
+            // Bad mantissa or exponent text is reported in a message box, as in the other
+            // branches.
             if (update_mem == 5)
             {
+                try
+                {
                 int men_val1;
                 if (IsChecked)
                 {
-                    men_val1 = (int)Math.Round(md_Conversion.Compliment("R", Conversions.ToSingle(InpmenTxt), 11));
+                    men_val1 = (int)Math.Round(md_Conversion.Compliment("R", Conversions.ToSingle(InpmenTxt), men_cbx_read()));
                 }
                 else
                 {
@@ -221,6 +223,11 @@ namespace Power_EvalXpres
 
                 InpTxt = val;
                 update_mem = 5;
+                }
+                catch (Exception ex)
+                {
+                    ShowMessage(ex.Message);
+                }
             }
             if (update_mem == 2)
             {
