@@ -340,10 +340,11 @@ namespace Power_EvalXpress
             //no-clicked
             else
             {
-                // Setting flg to false before restoring oldVal lets OnTopoSelect1Changed skip the
-                // reverted value instead of prompting again.
+                // Setting flg to false before restoring oldVal lets OnTopoSelect1Changed reapply the
+                // reverted value without prompting again.
                 flg = false;
                 TopoSelect1 = oldVal;
+                flg = true;
             }
         }
 
@@ -1038,7 +1039,7 @@ namespace Power_EvalXpress
             // The constructor and Form_Setup_VB assign TopoSelect1 while isTabLoaded is false or
             // flg is set. The isTabLoaded test stops those loads from rewriting PWM settings or
             // opening the confirmation box.
-            if(flg && md_Declarations.isTabLoaded)
+            if(md_Declarations.isTabLoaded)
             {
                 // A negative value means the combo box has no selection, so no PWM bits are
                 // touched. The confirmation box below still opens in that case.
@@ -1080,13 +1081,12 @@ namespace Power_EvalXpress
                 
                 // The PWMD bits and the simulation load above are already applied before the user
                 // answers. Choosing No sets flg to false and restores the old index, so that
-                // re-entry skips this block and fires no second prompt. flg is set back to true on
-                // this path straight after the prompt is started.
+                // re-entry reapplies the old PWM settings and fires no second prompt. flg is set
+                // back to true on this path straight after the prompt is started.
                 if (flg && md_Declarations.isTabLoaded) TopoMessageBax(newValue, oldValue);
                 // TopoMessageBax is async and returns at its first await. So flg becomes true here
-                // before the user answers, and the No branch then sets it to false again. In that
-                // case the next topology change is ignored by this handler until one more change
-                // resets flg.
+                // before the user answers; the No branch sets it to false only while it restores
+                // the old index.
                 flg = true;
             }
         }
@@ -1102,12 +1102,9 @@ namespace Power_EvalXpress
             {
                 case 0:
                     {
-                        // Board slot 23 is written as 0 and then straight away as 1, so after
-                        // topology 2 index 0 it always holds 1. Form_Setup_VB reads that 1 back as
-                        // TopoSelect2 = 1.
+                        // Board slot 23 holds the chosen topology 2 index, which Form_Setup_VB
+                        // reads back as TopoSelect2.
                         md_Declarations.Board[23, Conversions.ToInteger(Name)] = 0d;
-
-                        md_Declarations.Board[23, Conversions.ToInteger(Name)] = 1d;
 
                         // PWMD entries 4 and 5 are set here, while a change of TopoSelect1 clears
                         // them. Whichever handler runs last decides their value.
@@ -1120,6 +1117,7 @@ namespace Power_EvalXpress
                 // Secondary Sync Fet
                 case 1:
                     {
+                        md_Declarations.Board[23, Conversions.ToInteger(Name)] = 1d;
                         break;
                     }
 
@@ -1225,9 +1223,10 @@ namespace Power_EvalXpress
         // R7 Input
         partial void OnR7InputChanged(string oldValue, string newValue)
         {
-            // R7 feeds VIN_Scale's divider, but only Cal_Nom runs here. The input limits and the
-            // monitor scale are recomputed only when R6, N1 or N2 changes.
+            // R7 feeds VIN_Scale's divider, so the input limits and the monitor scale are
+            // recomputed here as well.
             md_Declarations.Board[30, Conversions.ToInteger(Name)] = Convert.ToDouble(newValue);
+            VIN_Scale();
             md_Conversion.Cal_Nom(Conversions.ToInteger(Name));
             this.VinLbl = Math.Round(md_Declarations.Input_Voltage[1, Conversions.ToInteger(Name)], 2).ToString() + "V";
         }
