@@ -1654,7 +1654,7 @@ namespace Power_EvalXpress
                     md_Declarations.Mod_Val[id] = (float)(100 * e / 255.0);
                     md_Declarations.DR_Avg_Val[id] = 0;
                     // Shifts a 31-entry history down by one and appends the newest duty reading as
-                    // e/255. The sum covers 31 entries but is divided by 30.
+                    // e/255. The sum covers 31 entries and is divided by 31.
                     for (f = 0; f <= 29; f++)
                     {
                         md_Declarations.DR_Val[f, id] = md_Declarations.DR_Val[f + 1, id];
@@ -1662,7 +1662,7 @@ namespace Power_EvalXpress
                     }
                     md_Declarations.DR_Val[30, id] = (float)(e / 255.0);
                     md_Declarations.DR_Avg_Val[id] = md_Declarations.DR_Avg_Val[id] + md_Declarations.DR_Val[30, id];
-                    md_Declarations.DR_Avg_Val[id] = md_Declarations.DR_Avg_Val[id] / 30;
+                    md_Declarations.DR_Avg_Val[id] = md_Declarations.DR_Avg_Val[id] / 31;
                     // The base term T4DC[0] is doubled in full-bridge mode.
                     h = Convert.ToSingle(Interaction.IIf(md_Declarations.Full_Bridge[id] == false, 1, 2));
                     md_Declarations.DR_Avg_Val[id] = (float)(md_Declarations.T4DC[0, id] * h + (md_Declarations.DR_Avg_Val[id] - 0.5) / 1 * md_Declarations.T4DC[1, id] + (md_Declarations.DR_Avg_Val[id] - 0.5) / 1 * md_Declarations.T4DC[2, id]);
