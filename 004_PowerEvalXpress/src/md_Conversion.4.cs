@@ -2107,7 +2107,7 @@ public partial class md_Conversion
                             case "RTD Trim":
                                 {
                                     // Negative trims are stored as 63 minus the value, so −5
-                                    // becomes 68. The same scheme with 127, 255 or 31 is used by
+                                    // becomes 68. The same scheme with 127, 255, 31 or 15 is used by
                                     // the other trim cases below.
                                     if (!(md_Declarations.RTD_Trim[id] < 0))
                                     {
@@ -2130,7 +2130,7 @@ public partial class md_Conversion
                                     }
                                     else
                                     {
-                                        x = 63 - md_Declarations.RTDI_Trim[id];
+                                        x = 15 - md_Declarations.RTDI_Trim[id];
                                     }
 
                                     A = md_Aardvark_RALDAREN.I2C(id, 65169, "W", 5, 0, ref x) ;
