@@ -902,7 +902,6 @@ public partial class md_Conversion
         }
 
         c = L + "," + H + "," + VL + "," + VH;
-        Environment.Exit(0);
         return c;
     }
 
