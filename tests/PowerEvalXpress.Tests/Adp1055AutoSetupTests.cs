@@ -113,8 +113,13 @@ public class Adp1055AutoSetupTests
     public async Task AllWritesTheWizardVoltageAndLandsOnTheFilterPage()
     {
         (RootViewModelADP1055 root, AutoSetupViewModel page) = await OpenAutoSetup();
-        page.Txtbx_OutputVoltage = "5";
+        // With no wizard voltage entered, All keeps the output voltage of the settings.
+        md_Declarations.Board_wiz_voltage[0] = 0;
+        page.AllButtonCommand.Execute(null);
+        root.ApplyCommand.Execute(null);
+        Assert.Equal(12, VoutCommandOnChip(), 3);
 
+        page.Txtbx_OutputVoltage = "5";
         page.AllButtonCommand.Execute(null);
         root.ApplyCommand.Execute(null);
 

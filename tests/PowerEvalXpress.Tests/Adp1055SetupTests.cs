@@ -73,6 +73,10 @@ public class Adp1055SetupTests
         Assert.NotEqual(Colors.Red, ((ISolidColorBrush)root.ApplyChangeBG).Color);
         Assert.Equal(2 / 13.0, ScaleLoopOnChip(), 3);
 
+        // The input divider's lower leg R7 rescales the input voltage.
+        Setup(root).R7Input = "2";
+        Assert.Contains("VIN_Scale_Monitor", root.ChangedRegisterValue);
+
         // A change queued, then a settings file loaded: the device holds the file alone.
         md_Declarations.ModH[1, 0] = 100;
         md_Conversion.Set_Val("ModH", 0);

@@ -160,6 +160,11 @@ public class Adp1055ToolPagesTests
         Assert.Equal('e', vm.LocationValue[1].Value);
         pages.SelectedIndex = 1;
         Assert.Equal("Page seven", vm.TxtInputeeprom);
+
+        // Reset, then Apply: the page is written empty.
+        vm.Reset_btnCommand.Execute(null);
+        vm.cmb_Apply_ClickCommand.Execute(null);
+        Assert.Equal("", vm.TxtInputeeprom);
     }
 
     [AvaloniaFact]
@@ -223,6 +228,13 @@ public class Adp1055ToolPagesTests
         vm.CalculateCommand.Execute(null);
         Window box = Assert.Single(md_Declarations.window.OwnedWindows);
         Assert.Contains("3,3V", ((AbstractMsBoxViewModel)box.DataContext).ContentMessage);
+        box.Close();
+
+        // So is a mantissa that is no number.
+        vm.InpmenTxt = "1O";
+        vm.CalculateCommand.Execute(null);
+        box = Assert.Single(md_Declarations.window.OwnedWindows);
+        Assert.Contains("1O", ((AbstractMsBoxViewModel)box.DataContext).ContentMessage);
         box.Close();
     }
 }
