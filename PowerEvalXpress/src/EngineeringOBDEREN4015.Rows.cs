@@ -3,7 +3,7 @@ using Avalonia.Controls;
 namespace Power_EvalXpress;
 
 /// <summary>
-/// What BuildLayout (EngineeringOBDEREN4015.2) and the constructor need: the page is built in
+/// What BuildLayout (EngineeringOBDEREN4015.Layout.cs) and the constructor need: the page is built in
 /// code, the details pane is found by name, and the ten register groups use the two row builders
 /// (read-only groups the plain row, read/write groups the row that gives the bit view its address
 /// for RW_Map).

@@ -1,7 +1,0 @@
-using Avalonia.Controls;
-
-namespace Power_EvalXpress;
-
-public partial class JEITALTC4015 : UserControl
-{
-}
