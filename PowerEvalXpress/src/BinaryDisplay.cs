@@ -114,9 +114,9 @@ namespace Power_EvalXpress
             // default "i", but the handler only runs when RW actually changes.
             int startFromIndx = RW_Map[add];
             // Bit j lives at child 15 - j, matching the column order set up in the constructor.
-            for (int j = startFromIndx + 1; j < 16; j++)
+            for (int j = startFromIndx + 1; j < DISPLAY_WIDTH; j++)
             {
-                (Children[16 - j - 1] as Control).IsVisible = false;
+                Children[DISPLAY_WIDTH - j - 1].IsVisible = false;
             }
         }
 
@@ -128,13 +128,13 @@ namespace Power_EvalXpress
             {
                 for (ushort i = 0; i < DISPLAY_WIDTH; i++)
                 {
-                    if (ReservedBits.Contains(i) && i < 16)
+                    if (ReservedBits.Contains(i) && i < DISPLAY_WIDTH)
                     {
-                        Children[16 - i - 1].IsEnabled = false;
+                        Children[DISPLAY_WIDTH - i - 1].IsEnabled = false;
                     }
                     else
                     {
-                        Children[16 - i - 1].IsEnabled = true;
+                        Children[DISPLAY_WIDTH - i - 1].IsEnabled = true;
                     }
                 }
             }
@@ -177,7 +177,7 @@ namespace Power_EvalXpress
                 isDataChangeTrigerred = true;
                 var curVal = GetValue(ValueProperty);
                 for (int i = 0; i < DISPLAY_WIDTH; i++)
-                    (Children[16 - i - 1] as BitSwitch).IsChecked = (curVal & 1 << i) > 0;
+                    (Children[DISPLAY_WIDTH - i - 1] as BitSwitch).IsChecked = (curVal & 1 << i) > 0;
                 isDataChangeTrigerred = false;
             }
         }
