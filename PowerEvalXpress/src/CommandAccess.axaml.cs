@@ -19,7 +19,7 @@ namespace Power_EvalXpress
             DecBox.GotFocus += (sender, e) => viewModel.txbx_DataDec_Click();
             Unloaded += (sender, e) => viewModel.Ckbx_ContReadChecked = false;
             // The view model drops non-hex characters from these boxes; a box being typed in keeps
-            // what was typed (Avalonia issue 20219), so it takes the filtered text back afterwards.
+            // what was typed, so it takes the filtered text back afterwards.
             HexBox.TextChanged += (sender, e) => Dispatcher.UIThread.Post(() => HexBox.Text = viewModel.TxbxDataHex);
             BlockBox.TextChanged += (sender, e) => Dispatcher.UIThread.Post(() => BlockBox.Text = viewModel.Tbx_dataBlockTxt);
         }
