@@ -20,9 +20,9 @@ namespace Power_EvalXpress
         /// </summary>
         partial void OnTopoSelect1Changed(int oldValue, int newValue)
         {
-            if (flg)
+            if (handleTopologyChange)
                 TopoMessageBax(newValue, oldValue);
-            flg = true;
+            handleTopologyChange = true;
         }
 
         partial void OnTopoSelect2Changed(int oldValue, int newValue)

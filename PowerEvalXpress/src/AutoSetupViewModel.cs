@@ -22,9 +22,9 @@ public partial class AutoSetupViewModel : BaseViewModel
         md_Declarations.Board[31, Conversions.ToInteger(Name)] = ind;
         md_Conversion.Set_Val("Full Bridge", Conversions.ToInteger(Name), false);
         ChangeSVG();
-        // flg is set only after the images and form have been refreshed.
+        // handleTopologyChange is set only after the images and form have been refreshed.
         Form_Setup();
-        flg = true;
+        handleTopologyChange = true;
     }
     public Bitmap LoadEmbeddedImage(string resourceName)
     {

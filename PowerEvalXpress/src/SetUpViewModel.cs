@@ -44,7 +44,7 @@ namespace Power_EvalXpress
 
         private string[] PathArray = new string[] { "Untitled Diagram.drawio (8).svg", "HalfBridgeSwitch.drawio.svg", "Untitled Diagram.drawio (8).svg", "Untitled Diagram.drawio (8).svg" };
         int i = 0;
-        private bool flg = true;
+        private bool askOnTopologyChange = true;
 
         #endregion [Properties]
 
@@ -335,16 +335,16 @@ namespace Power_EvalXpress
                 md_Conversion.Set_Val("Full Bridge", Conversions.ToInteger(Name), true);
                 ChangeSVG();
                 Form_Setup();
-                flg = true;
+                askOnTopologyChange = true;
             }
             //no-clicked
             else
             {
-                // Setting flg to false before restoring oldVal lets OnTopoSelect1Changed reapply the
-                // reverted value without prompting again.
-                flg = false;
+                // Setting askOnTopologyChange to false before restoring oldVal lets
+                // OnTopoSelect1Changed reapply the reverted value without prompting again.
+                askOnTopologyChange = false;
                 TopoSelect1 = oldVal;
-                flg = true;
+                askOnTopologyChange = true;
             }
         }
 
@@ -1037,8 +1037,8 @@ namespace Power_EvalXpress
         partial void OnTopoSelect1Changed(int oldValue, int newValue)
         {
             // The constructor and Form_Setup_VB assign TopoSelect1 while isTabLoaded is false or
-            // flg is set. The isTabLoaded test stops those loads from rewriting PWM settings or
-            // opening the confirmation box.
+            // askOnTopologyChange is set. The isTabLoaded test stops those loads from rewriting
+            // PWM settings or opening the confirmation box.
             if(md_Declarations.isTabLoaded)
             {
                 // A negative value means the combo box has no selection, so no PWM bits are
@@ -1080,14 +1080,15 @@ namespace Power_EvalXpress
 
                 
                 // The PWMD bits and the simulation load above are already applied before the user
-                // answers. Choosing No sets flg to false and restores the old index, so that
-                // re-entry reapplies the old PWM settings and fires no second prompt. flg is set
-                // back to true on this path straight after the prompt is started.
-                if (flg && md_Declarations.isTabLoaded) TopoMessageBax(newValue, oldValue);
-                // TopoMessageBax is async and returns at its first await. So flg becomes true here
-                // before the user answers; the No branch sets it to false only while it restores
-                // the old index.
-                flg = true;
+                // answers. Choosing No sets askOnTopologyChange to false and restores the old
+                // index, so that re-entry reapplies the old PWM settings and fires no second
+                // prompt. askOnTopologyChange is set back to true on this path straight after the
+                // prompt is started.
+                if (askOnTopologyChange && md_Declarations.isTabLoaded) TopoMessageBax(newValue, oldValue);
+                // TopoMessageBax is async and returns at its first await. So askOnTopologyChange
+                // becomes true here before the user answers; the No branch sets it to false only
+                // while it restores the old index.
+                askOnTopologyChange = true;
             }
         }
         

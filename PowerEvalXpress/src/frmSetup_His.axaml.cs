@@ -65,7 +65,7 @@ public partial class AutoSetupViewModel : BaseViewModel
         frm_Setup_Main_Load();
         md_Declarations.isTabLoaded = true;
     }
-    private bool flg = true;
+    private bool handleTopologyChange = true;
 
     // Wizard Load Board Initialisation
 
