@@ -1074,8 +1074,7 @@ namespace Power_EvalXpress
                             }
                     }
 
-                    // The return value is stored but never read.
-                    bool temp = md_Conversion.Set_Val("PWMD", Conversions.ToInteger(Name), false);
+                    md_Conversion.Set_Val("PWMD", Conversions.ToInteger(Name), false);
                 }
 
                 
@@ -1112,7 +1111,7 @@ namespace Power_EvalXpress
                         md_Declarations.PWMD[4, Conversions.ToInteger(Name)] = true;
                         md_Declarations.PWMD[5, Conversions.ToInteger(Name)] = true;
 
-                        bool temp = md_Conversion.Set_Val("PWMD", Conversions.ToInteger(Name), false);
+                        md_Conversion.Set_Val("PWMD", Conversions.ToInteger(Name), false);
                         break;
                     }
                 // Secondary Sync Fet
@@ -1137,7 +1136,7 @@ namespace Power_EvalXpress
             if (md_Declarations.CS2_Sense[Conversions.ToInteger(Name)] == 1)
             {
                 md_Declarations.CS2_Range_Reg[Conversions.ToInteger(Name)] = 0;
-                bool temp = md_Conversion.Set_Val("CS2_Range_Reg", Conversions.ToInteger(Name), true);
+                md_Conversion.Set_Val("CS2_Range_Reg", Conversions.ToInteger(Name), true);
             }
 
             // write to upper only
