@@ -149,7 +149,7 @@ namespace Power_EvalXpress
             }
         }
 
-        private void Canvas_PointerMoved_1(object sender, PointerEventArgs e)
+        private void CndLFGCanvas_PointerMoved(object sender, PointerEventArgs e)
         {
             // 绑定 canvas，是为了获取鼠标在 canvas 内的点击位置的坐标
             Point pos = e.GetPosition(FullCanvas);
@@ -189,7 +189,7 @@ namespace Power_EvalXpress
             }
         }
 
-        private void Canvas_PointerMoved_2(object sender, PointerEventArgs e)
+        private void CndEFCanvas_PointerMoved(object sender, PointerEventArgs e)
         {
             Point pos = e.GetPosition(FullCanvas);
 
@@ -227,7 +227,7 @@ namespace Power_EvalXpress
             }
         }
 
-        private void Canvas_PointerMoved_3(object sender, PointerEventArgs e)
+        private void CndZFCanvas_PointerMoved(object sender, PointerEventArgs e)
         {
             // 绑定 canvas，是为了获取鼠标在 canvas 内的点击位置的坐标
             Point pos = e.GetPosition(FullCanvas);

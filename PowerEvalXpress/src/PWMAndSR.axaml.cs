@@ -53,7 +53,7 @@ public partial class PWMAndSR : UserControl
     /// Canvas.Left at press, the pointer position at press, and a drag flag. This pair moves the
     /// element that raised the event, whereas the later pairs each move one named line.
     /// </summary>
-    private void Line_PointerPressed_1(object sender, Avalonia.Input.PointerPressedEventArgs e)
+    private void OutA_line1_PointerPressed(object sender, Avalonia.Input.PointerPressedEventArgs e)
     {
 
        
@@ -68,12 +68,12 @@ public partial class PWMAndSR : UserControl
 
     }
 
-    private void Line_PointerReleased_1(object sender, Avalonia.Input.PointerReleasedEventArgs e)
+    private void OutA_line1_PointerReleased(object sender, Avalonia.Input.PointerReleasedEventArgs e)
     {
         isdrag = false;
     }
 
-    private void Line_PointerMoved_1(object sender, Avalonia.Input.PointerEventArgs e)
+    private void OutA_line1_PointerMoved(object sender, Avalonia.Input.PointerEventArgs e)
     {
         Canvas canvas = sender as Canvas;
         if (canvas != null)
@@ -105,7 +105,7 @@ public partial class PWMAndSR : UserControl
         }
     }
 
-    private void Line_PointerPressed_2(object sender, Avalonia.Input.PointerPressedEventArgs e)
+    private void OutA_line2_PointerPressed(object sender, Avalonia.Input.PointerPressedEventArgs e)
     {
         var rect = Main_Canvas1.GetTransformedBounds();
         initialPos1 = Canvas.GetLeft(OutA_line2);
@@ -115,12 +115,12 @@ public partial class PWMAndSR : UserControl
         isdrag1 = true;
     }
 
-    private void Line_PointerReleased_2(object sender, Avalonia.Input.PointerReleasedEventArgs e)
+    private void OutA_line2_PointerReleased(object sender, Avalonia.Input.PointerReleasedEventArgs e)
     {
         isdrag1 = false;
     }
 
-    private void Line_PointerMoved_2(object sender, Avalonia.Input.PointerEventArgs e)
+    private void OutA_line2_PointerMoved(object sender, Avalonia.Input.PointerEventArgs e)
     {
         Canvas canvas = sender as Canvas;
         if (canvas != null)
@@ -148,7 +148,7 @@ public partial class PWMAndSR : UserControl
     /// Same drag scheme for the first OutB edge, measured on Main_Canvas2 with the same 0 to 344
     /// range.
     /// </summary>
-    private void Line_PointerPressed_3(object sender, Avalonia.Input.PointerPressedEventArgs e)
+    private void OutB_line1_PointerPressed(object sender, Avalonia.Input.PointerPressedEventArgs e)
     {
         initialPos2 = Canvas.GetLeft(OutB_line1);
 
@@ -157,12 +157,12 @@ public partial class PWMAndSR : UserControl
         isdrag2 = true;
     }
 
-    private void Line_PointerReleased_3(object sender, Avalonia.Input.PointerReleasedEventArgs e)
+    private void OutB_line1_PointerReleased(object sender, Avalonia.Input.PointerReleasedEventArgs e)
     {
         isdrag2 = false;
     }
 
-    private void Line_PointerMoved_3(object sender, Avalonia.Input.PointerEventArgs e)
+    private void OutB_line1_PointerMoved(object sender, Avalonia.Input.PointerEventArgs e)
     {
         Canvas canvas = sender as Canvas;
         if (canvas != null)
@@ -185,7 +185,7 @@ public partial class PWMAndSR : UserControl
     }
 
 
-    private void Line_PointerPressed_4(object sender, Avalonia.Input.PointerPressedEventArgs e)
+    private void OutB_line2_PointerPressed(object sender, Avalonia.Input.PointerPressedEventArgs e)
     {
         var rect = Main_Canvas2.GetTransformedBounds();
         initialPos3 = Canvas.GetLeft(OutB_line2);
@@ -195,12 +195,12 @@ public partial class PWMAndSR : UserControl
         isdrag3 = true;
     }
 
-    private void Line_PointerReleased_4(object sender, Avalonia.Input.PointerReleasedEventArgs e)
+    private void OutB_line2_PointerReleased(object sender, Avalonia.Input.PointerReleasedEventArgs e)
     {
         isdrag3 = false;
     }
 
-    private void Line_PointerMoved_4(object sender, Avalonia.Input.PointerEventArgs e)
+    private void OutB_line2_PointerMoved(object sender, Avalonia.Input.PointerEventArgs e)
     {
         Canvas canvas = sender as Canvas;
         if (canvas != null)
@@ -226,7 +226,7 @@ public partial class PWMAndSR : UserControl
     /// <summary>
     /// Same drag scheme for the first OutC edge on Main_Canvas3.
     /// </summary>
-    private void Line_PointerPressed_5(object sender, Avalonia.Input.PointerPressedEventArgs e)
+    private void OutC_line1_PointerPressed(object sender, Avalonia.Input.PointerPressedEventArgs e)
     {
         initialPos4 = Canvas.GetLeft(OutC_line1);
 
@@ -235,12 +235,12 @@ public partial class PWMAndSR : UserControl
         isdrag4 = true;
     }
 
-    private void Line_PointerReleased_5(object sender, Avalonia.Input.PointerReleasedEventArgs e)
+    private void OutC_line1_PointerReleased(object sender, Avalonia.Input.PointerReleasedEventArgs e)
     {
         isdrag4 = false;
     }
 
-    private void Line_PointerMoved_5(object sender, Avalonia.Input.PointerEventArgs e)
+    private void OutC_line1_PointerMoved(object sender, Avalonia.Input.PointerEventArgs e)
     {
         Canvas canvas = sender as Canvas;
         if (canvas != null)
@@ -263,7 +263,7 @@ public partial class PWMAndSR : UserControl
     }
 
 
-    private void Line_PointerPressed_6(object sender, Avalonia.Input.PointerPressedEventArgs e)
+    private void OutC_line2_PointerPressed(object sender, Avalonia.Input.PointerPressedEventArgs e)
     {
         var rect = Main_Canvas3.GetTransformedBounds();
         initialPos5 = Canvas.GetLeft(OutC_line2);
@@ -273,12 +273,12 @@ public partial class PWMAndSR : UserControl
         isdrag5 = true;
     }
 
-    private void Line_PointerReleased_6(object sender, Avalonia.Input.PointerReleasedEventArgs e)
+    private void OutC_line2_PointerReleased(object sender, Avalonia.Input.PointerReleasedEventArgs e)
     {
         isdrag5 = false;
     }
 
-    private void Line_PointerMoved_6(object sender, Avalonia.Input.PointerEventArgs e)
+    private void OutC_line2_PointerMoved(object sender, Avalonia.Input.PointerEventArgs e)
     {
         Canvas canvas = sender as Canvas;
         if (canvas != null)
@@ -305,7 +305,7 @@ public partial class PWMAndSR : UserControl
     /// Same drag scheme for the first OutD edge on Main_Canvas4. Only initialPos6 and
     /// Canvas_position6 decide where the line goes.
     /// </summary>
-    private void Line_PointerPressed_7(object sender, Avalonia.Input.PointerPressedEventArgs e)
+    private void OutD_line1_PointerPressed(object sender, Avalonia.Input.PointerPressedEventArgs e)
     {
         var rect = Main_Canvas4.GetTransformedBounds();
         initialPos6 = Canvas.GetLeft(OutD_line1);
@@ -315,12 +315,12 @@ public partial class PWMAndSR : UserControl
         isdrag6 = true;
     }
 
-    private void Line_PointerReleased_7(object sender, Avalonia.Input.PointerReleasedEventArgs e)
+    private void OutD_line1_PointerReleased(object sender, Avalonia.Input.PointerReleasedEventArgs e)
     {
         isdrag6 = false;
     }
 
-    private void Line_PointerMoved_7(object sender, Avalonia.Input.PointerEventArgs e)
+    private void OutD_line1_PointerMoved(object sender, Avalonia.Input.PointerEventArgs e)
     {
         Canvas canvas = sender as Canvas;
         if (canvas != null)
@@ -342,7 +342,7 @@ public partial class PWMAndSR : UserControl
     }
 
 
-    private void Line_PointerPressed_8(object sender, Avalonia.Input.PointerPressedEventArgs e)
+    private void OutD_line2_PointerPressed(object sender, Avalonia.Input.PointerPressedEventArgs e)
     {
         initialPos7 = Canvas.GetLeft(OutD_line2);
 
@@ -351,12 +351,12 @@ public partial class PWMAndSR : UserControl
         isdrag7 = true;
     }
 
-    private void Line_PointerReleased_8(object sender, Avalonia.Input.PointerReleasedEventArgs e)
+    private void OutD_line2_PointerReleased(object sender, Avalonia.Input.PointerReleasedEventArgs e)
     {
         isdrag7 = false;
     }
 
-    private void Line_PointerMoved_8(object sender, Avalonia.Input.PointerEventArgs e)
+    private void OutD_line2_PointerMoved(object sender, Avalonia.Input.PointerEventArgs e)
     {
         Canvas canvas = sender as Canvas;
         if (canvas != null)
@@ -382,7 +382,7 @@ public partial class PWMAndSR : UserControl
     /// <summary>
     /// Same drag scheme for the SR1 edges on Main_Canvas5, with isdrag8 and isdrag9 as their flags.
     /// </summary>
-    private void Line_PointerPressed_9(object sender, Avalonia.Input.PointerPressedEventArgs e)
+    private void SR1_line1_PointerPressed(object sender, Avalonia.Input.PointerPressedEventArgs e)
     {
         initialPos8 = Canvas.GetLeft(SR1_line1);
 
@@ -391,12 +391,12 @@ public partial class PWMAndSR : UserControl
         isdrag8 = true;
     }
 
-    private void Line_PointerReleased_9(object sender, Avalonia.Input.PointerReleasedEventArgs e)
+    private void SR1_line1_PointerReleased(object sender, Avalonia.Input.PointerReleasedEventArgs e)
     {
         isdrag8 = false;
     }
 
-    private void Line_PointerMoved_9(object sender, Avalonia.Input.PointerEventArgs e)
+    private void SR1_line1_PointerMoved(object sender, Avalonia.Input.PointerEventArgs e)
     {
         Canvas canvas = sender as Canvas;
         if (canvas != null)
@@ -419,7 +419,7 @@ public partial class PWMAndSR : UserControl
     }
 
 
-    private void Line_PointerPressed_10(object sender, Avalonia.Input.PointerPressedEventArgs e)
+    private void SR1_line2_PointerPressed(object sender, Avalonia.Input.PointerPressedEventArgs e)
     {
         initialPos9 = Canvas.GetLeft(SR1_line2);
 
@@ -428,12 +428,12 @@ public partial class PWMAndSR : UserControl
         isdrag9 = true;
     }
 
-    private void Line_PointerReleased_10(object sender, Avalonia.Input.PointerReleasedEventArgs e)
+    private void SR1_line2_PointerReleased(object sender, Avalonia.Input.PointerReleasedEventArgs e)
     {
         isdrag9 = false;
     }
 
-    private void Line_PointerMoved_10(object sender, Avalonia.Input.PointerEventArgs e)
+    private void SR1_line2_PointerMoved(object sender, Avalonia.Input.PointerEventArgs e)
     {
         Canvas canvas = sender as Canvas;
         if (canvas != null)
@@ -460,7 +460,7 @@ public partial class PWMAndSR : UserControl
     /// Same drag scheme for the SR2 edges on Main_Canvas6, with isdrag10 and isdrag11 as their
     /// flags.
     /// </summary>
-    private void Line_PointerPressed_11(object sender, Avalonia.Input.PointerPressedEventArgs e)
+    private void SR2_line1_PointerPressed(object sender, Avalonia.Input.PointerPressedEventArgs e)
     {
         initialPos10 = Canvas.GetLeft(SR2_line1);
 
@@ -469,12 +469,12 @@ public partial class PWMAndSR : UserControl
         isdrag10 = true;
     }
 
-    private void Line_PointerReleased_11(object sender, Avalonia.Input.PointerReleasedEventArgs e)
+    private void SR2_line1_PointerReleased(object sender, Avalonia.Input.PointerReleasedEventArgs e)
     {
         isdrag10 = false;
     }
 
-    private void Line_PointerMoved_11(object sender, Avalonia.Input.PointerEventArgs e)
+    private void SR2_line1_PointerMoved(object sender, Avalonia.Input.PointerEventArgs e)
     {
         Canvas canvas = sender as Canvas;
         if (canvas != null)
@@ -497,7 +497,7 @@ public partial class PWMAndSR : UserControl
     }
     
 
-    private void Line_PointerPressed_12(object sender, Avalonia.Input.PointerPressedEventArgs e)
+    private void SR2_line2_PointerPressed(object sender, Avalonia.Input.PointerPressedEventArgs e)
     {
         initialPos11 = Canvas.GetLeft(SR2_line2);
 
@@ -506,12 +506,12 @@ public partial class PWMAndSR : UserControl
         isdrag11 = true;
     }
 
-    private void Line_PointerReleased_12(object sender, Avalonia.Input.PointerReleasedEventArgs e)
+    private void SR2_line2_PointerReleased(object sender, Avalonia.Input.PointerReleasedEventArgs e)
     {
         isdrag11 = false;
     }
 
-    private void Line_PointerMoved_12(object sender, Avalonia.Input.PointerEventArgs e)
+    private void SR2_line2_PointerMoved(object sender, Avalonia.Input.PointerEventArgs e)
     {
         Canvas canvas = sender as Canvas;
         if (canvas != null)
@@ -557,7 +557,7 @@ public partial class PWMAndSR : UserControl
 
 
     //FeedBack
-    private void Rectangle_PointerPressed_13(object sender, PointerPressedEventArgs e)
+    private void EdgeHandle_PointerPressed(object sender, PointerPressedEventArgs e)
     {
 
 		// A drag starts only when the rectangle's DataContext is an ArrowData. Other rectangles
@@ -573,7 +573,7 @@ public partial class PWMAndSR : UserControl
 
     }
 
-    private void Rectangle_PointerMoved_13(object sender, PointerEventArgs e)
+    private void EdgeHandle_PointerMoved(object sender, PointerEventArgs e)
     {
         // Moves are forwarded only while the left button is held, so hovering over an arrow does
         // not move it.
@@ -585,7 +585,7 @@ public partial class PWMAndSR : UserControl
         }
     }
 
-    private void Rectangle_PointerReleased_13(object sender, PointerReleasedEventArgs e)
+    private void EdgeHandle_PointerReleased(object sender, PointerReleasedEventArgs e)
     {
         // EndDrag is called on every release, including one with no StartDrag before it, so the
         // view model must accept that.
@@ -603,7 +603,7 @@ public partial class PWMAndSR : UserControl
     /// OutA edge handlers, and it is bounded to 0 to 467 on GraphCanvas with the same exclusive,
     /// unclamped rule.
     /// </summary>
-    private void Line_PointerMoved_14(object sender, Avalonia.Input.PointerEventArgs e)
+    private void dragverticle_PointerMoved(object sender, Avalonia.Input.PointerEventArgs e)
     {
         if (isdrag)
         {
@@ -624,7 +624,7 @@ public partial class PWMAndSR : UserControl
 
     }
 
-    private void Line_PointerPressed_14(object sender, Avalonia.Input.PointerPressedEventArgs e)
+    private void dragverticle_PointerPressed(object sender, Avalonia.Input.PointerPressedEventArgs e)
     {
         // The start position is read from dragverticle rather than from the sender, so the marker
         // moves the same way whichever element was pressed.
@@ -635,7 +635,7 @@ public partial class PWMAndSR : UserControl
         isdrag = true;
     }
 
-    private void Line_PointerReleased_14(object sender, Avalonia.Input.PointerReleasedEventArgs e)
+    private void dragverticle_PointerReleased(object sender, Avalonia.Input.PointerReleasedEventArgs e)
     {
         isdrag = false;
 
@@ -645,12 +645,12 @@ public partial class PWMAndSR : UserControl
     /// The button handlers from here on pass the button's CommandParameter unchanged to the
     /// matching view model method. The hard cast throws if the sender is not a Button.
     /// </summary>
-    private void ClickHandler1(object sender, RoutedEventArgs e)
+    private void FBSRStep_Click(object sender, RoutedEventArgs e)
     {
         pWM.LeftRightBtnClickFBSR(((Button)sender).CommandParameter);
     }
 
-    private void Binding_15(object sender, PointerEventArgs e)
+    private void SyncCanvas_PointerMoved(object sender, PointerEventArgs e)
     {
     }
 
@@ -658,41 +658,41 @@ public partial class PWMAndSR : UserControl
     /// _isMouseOverButton starts true; the exit handlers set it to false and the entry handler back
     /// to true.
     /// </summary>
-    private void Button_PointerExited_16(object sender, PointerEventArgs e)
+    private void SWDTLeft_PointerExited(object sender, PointerEventArgs e)
     {
         _isMouseOverButton = false;
     }
 
     /// <summary>
     /// Entering the button with the pointer only records that the pointer is over it; the step is
-    /// applied by ClickHandler.
+    /// applied by FBOUTStep_Click.
     /// </summary>
     private void Button_PointerEntered_17(object sender, PointerEventArgs e)
     {
         _isMouseOverButton = true;
     }
 
-    private void ClickHandler(object sender, RoutedEventArgs e)
+    private void FBOUTStep_Click(object sender, RoutedEventArgs e)
     {
         pWM.LeftRightBtnFBOUTlick(((Button)sender).CommandParameter);
     }
 
-    private void Button_PointerExited_18(object sender, PointerEventArgs e)
+    private void SWDTRight_PointerExited(object sender, PointerEventArgs e)
     {
         _isMouseOverButton = false;
     }
 
-    private void ClickHandler2(object sender, RoutedEventArgs e)
+    private void PADTStep_Click(object sender, RoutedEventArgs e)
     {
         pWM.LeftRightBtnPADTOUTlick(((Button)sender).CommandParameter);
     }
 
-    private void ClickHandler3(object sender, RoutedEventArgs e)
+    private void APDTStep_Click(object sender, RoutedEventArgs e)
     {
         pWM.LeftRightBtnAPDTOUTlick(((Button)sender).CommandParameter);
     }
 
-    private void ClickHandler4(object sender, RoutedEventArgs e)
+    private void SRDTStep_Click(object sender, RoutedEventArgs e)
     {
         pWM.LeftRightBtnSRDTOUTlick(((Button)sender).CommandParameter);
     }
@@ -721,7 +721,7 @@ public partial class PWMAndSR : UserControl
         _isMouseOverButton = false;
     }
 
-	private void Canvas_PointerPressed_15(object? sender, PointerPressedEventArgs e)
+	private void GraphCanvas_PointerPressed(object? sender, PointerPressedEventArgs e)
 	{
 		
 	}
