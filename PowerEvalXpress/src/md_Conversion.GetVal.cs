@@ -794,7 +794,7 @@ namespace Power_EvalXpress
                     md_Declarations.IOUT_UC_F[3, id] = (int)e;
                     break;
                 case "IOUT_UC_FAST Flag":
-                    c = md_Aardvark_RALDAREN.I2C(id, 0xFE2D, "R", 1, 0, ref e);
+                    c = md_Aardvark_RALDAREN.I2C(id, 0xFE2E, "R", 1, 0, ref e);
                     md_Declarations.IOUT_UC_FAST_F[0, id] = (int)e;
                     c = md_Aardvark_RALDAREN.I2C(id, 0xFE36, "R", 7, 6, ref e);
                     md_Declarations.IOUT_UC_FAST_F[1, id] = (int)e;
@@ -2107,7 +2107,7 @@ namespace Power_EvalXpress
                     break;
                 case "Res_Mode":
                     c = md_Aardvark_RALDAREN.I2C(id, 65216, "R", 5, 0, ref e);
-                    md_Declarations.Res_Mode[id] = Convert.ToBoolean(Interaction.IIf(e == 65087, true, false));
+                    md_Declarations.Res_Mode[id] = Convert.ToBoolean(Interaction.IIf(e == 63, true, false));
                     break;
 
                 case "VS Slew Rate":

@@ -875,7 +875,7 @@ public partial class md_Conversion
                 case "IOUT_UC_FAST Flag":
                     {
                         x = md_Declarations.IOUT_UC_FAST_F[0, id];
-                        A = md_Aardvark_RALDAREN.I2C(id, 65069, "W", 1, 0, ref x);
+                        A = md_Aardvark_RALDAREN.I2C(id, 65070, "W", 1, 0, ref x);
                         x = md_Declarations.IOUT_UC_FAST_F[1, id];
                         A = md_Aardvark_RALDAREN.I2C(id, 65078, "W", 7, 6, ref x);
                         x = md_Declarations.IOUT_UC_FAST_F[2, id];

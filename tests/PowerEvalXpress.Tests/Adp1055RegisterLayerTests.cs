@@ -45,6 +45,13 @@ public class Adp1055RegisterLayerTests
         md_Declarations.POUT_OP_FAULT_LIMIT[2, 0] = 350;
         md_Conversion.Set_Val("POUT_LIMITS_EXP", 0, true);
         md_Conversion.Set_Val("POUT_OP_FAULT_LIMIT", 0, true);
+        // The fast flags of IOUT_OC (0xFE2D) and IOUT_UC (0xFE2E), and the six Res_Mode bits.
+        md_Declarations.IOUT_OC_FAST_F[0, 0] = 2;
+        md_Declarations.IOUT_UC_FAST_F[0, 0] = 1;
+        md_Conversion.Set_Val("IOUT_OC_FAST Flag", 0, true);
+        md_Conversion.Set_Val("IOUT_UC_FAST Flag", 0, true);
+        md_Declarations.Res_Mode[0] = true;
+        md_Conversion.Set_Val("Res_Mode", 0, true);
 
         md_Declarations.ModH[1, 0] = 0;
         md_Declarations.Full_Bridge[0] = false;
@@ -52,10 +59,17 @@ public class Adp1055RegisterLayerTests
         md_Conversion.Get_Val("ModH", 0);
         md_Conversion.Get_Val("Full Bridge", 0);
         md_Conversion.Get_Val("POUT_OP_FAULT_LIMIT", 0);
+        md_Declarations.IOUT_OC_FAST_F[0, 0] = md_Declarations.IOUT_UC_FAST_F[0, 0] = 0;
+        md_Declarations.Res_Mode[0] = false;
+        md_Conversion.Get_Val("IOUT_OC_FAST Flag", 0);
+        md_Conversion.Get_Val("IOUT_UC_FAST Flag", 0);
+        md_Conversion.Get_Val("Res_Mode", 0);
 
         Assert.Equal(100, md_Declarations.ModH[1, 0]);
         Assert.True(md_Declarations.Full_Bridge[0]);
         Assert.Equal(350, md_Declarations.POUT_OP_FAULT_LIMIT[2, 0]);
+        Assert.Equal((2, 1), (md_Declarations.IOUT_OC_FAST_F[0, 0], md_Declarations.IOUT_UC_FAST_F[0, 0]));
+        Assert.True(md_Declarations.Res_Mode[0]);
 
         int register;
         if (adapter)
