@@ -357,11 +357,11 @@ namespace Power_EvalXpress
             {
                 if (((md_Declarations.Duty_bal_ES[Conversions.ToInteger(Name)] & (long)Math.Round(Math.Pow(2, i))) / Math.Pow(2, i)) == 1)
                 {
-                    temp[3 - i] = 1;
+                    temp[3 - i] = 0;
                 }
                 else if ((md_Declarations.Duty_bal_ES[Conversions.ToInteger(Name)] & (long)Math.Round(Math.Pow(2, i + 4))) / Math.Pow(2, i + 4) == 1)
                 {
-                    temp[3 - i] = 0;
+                    temp[3 - i] = 1;
                 }
                 else
                 {

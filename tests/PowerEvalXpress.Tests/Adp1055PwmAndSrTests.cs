@@ -67,7 +67,10 @@ public class Adp1055PwmAndSrTests
             md_Declarations.OUTA_T[1, 0] = 4f;
             md_Declarations.SR1_T[0, 0] = 6f;
             md_Declarations.SR1_T[1, 0] = 1f;
-            foreach (string edge in new[] { "OUTA_R", "OUTA_F", "SR1_R", "SR1_F" })
+            // Sense bits (0xFE56): OUTD and OUTB by the lower bit, OUTB's upper one too, OUTC by
+            // the upper bit only, OUTA by neither.
+            md_Declarations.Duty_bal_ES[0] = 0x01 | 0x04 | 0x40 | 0x20;
+            foreach (string edge in new[] { "OUTA_R", "OUTA_F", "SR1_R", "SR1_F", "Duty_val_edge" })
             {
                 md_Conversion.Set_Val(edge, 0, true);
             }
@@ -83,6 +86,8 @@ public class Adp1055PwmAndSrTests
         Assert.Equal((34.4, 30), (Math.Round(vm.Point_Mid1SR1Start.X, 3), vm.Point_Mid1SR1Start.Y));
         Assert.Equal(51.6, Canvas.GetLeft(page.FindControl<Line>("OutA_line1")), 3);
         Assert.Equal(FeatureList.ADP1055PWM, root.Feature);
+        // Lower bit Positive (0), upper bit Negative (1), neither Disabled (2).
+        Assert.Equal((2, 0, 1, 0), (vm.SensingOUTAContentIndex, vm.SensingOUTBContentIndex, vm.SensingOUTCContentIndex, vm.SensingOUTDContentIndex));
     }
 
     [AvaloniaTheory]
