@@ -347,9 +347,8 @@ public partial class TrimSettingViewModel : BaseViewModel
                     md_Conversion.Get_Val("Input_Voltage", Convert.ToInt32(Name));
                     gainh = md_Declarations.Input_Voltage[mode, Convert.ToInt32(Name)];
                     // Reached when the meter value falls outside the readings at the two ±10%
-                    // ends. Ok shrinks the window to ±2% of nominal; Cancel writes a scale built
-                    // from Board[3] and Board[29] but still falls through into the loop with the
-                    // current bounds.
+                    // ends. Ok shrinks the window to ±2% of nominal; Cancel writes back the scale
+                    // of the current trim Board_trim[1] and skips the search.
                     if(temp_inp < gainl || temp_inp > gainh)
                     {
                         var warning = MessageBoxManager.GetMessageBoxStandard("Warning","The Nomial register value is outside the expected value. Do you want to over-write the value?",
@@ -363,17 +362,19 @@ public partial class TrimSettingViewModel : BaseViewModel
                         }
                         else
                         {
-                            md_Declarations.VIN_Scale_Monitor[0, Convert.ToInt32(Name)] = md_Conversion.EXP_Select((float)md_Declarations.Board[3, Convert.ToInt32(Name)], 1023);
-                            md_Declarations.VIN_Scale_Monitor[1, Convert.ToInt32(Name)] = (int)Math.Round((float)(md_Declarations.Board[29, Convert.ToInt32(Name)] / (Math.Pow(2, md_Declarations.VIN_Scale_Monitor[0, Convert.ToInt32(Name)]))));
+                            temp = (float)(1 / (md_Declarations.Board[1, Convert.ToInt32(Name)] * ((md_Declarations.Board_trim[1, Convert.ToInt32(Name)] + md_Declarations.Board[30, Convert.ToInt32(Name)]) / md_Declarations.Board[30, Convert.ToInt32(Name)]) / md_Declarations.Board[2, Convert.ToInt32(Name)]));
+                            md_Declarations.VIN_Scale_Monitor[0, Convert.ToInt32(Name)] = md_Conversion.EXP_Select((float)temp, 1023);
+                            md_Declarations.VIN_Scale_Monitor[1, Convert.ToInt32(Name)] = (int)Math.Round((float)(temp / (Math.Pow(2, md_Declarations.VIN_Scale_Monitor[0, Convert.ToInt32(Name)]))));
                             md_Conversion.Set_Val("VIN_Scale_Monitor", Convert.ToInt32(Name));
                             md_Aardvark_RALDAREN.Delay(50);
+                            run_trim = false;
                         }    
                     }
                     // Bisection on the mantissa: each pass writes the low and high candidate
                     // gains, reads back the measured value for both, and narrows ll/hl via
                     // trim_val_oppo until both ends round to the same mantissa (hm == lm). It only
                     // ends when that call makes the bounds converge.
-                    while ((Math.Abs(hm - lm) != 0))
+                    while (run_trim && (Math.Abs(hm - lm) != 0))
                     {
                         temp = (float)(md_Declarations.Board[1, Convert.ToInt32(Name)] * ((ll + md_Declarations.Board[30, Convert.ToInt32(Name)]) / md_Declarations.Board[30, Convert.ToInt32(Name)]) / md_Declarations.Board[2, Convert.ToInt32(Name)]);
                         temp = (1 / temp);
@@ -393,6 +394,7 @@ public partial class TrimSettingViewModel : BaseViewModel
                         gainh = md_Declarations.Input_Voltage[mode, Convert.ToInt32(Name)];
                         md_Conversion.trim_val_oppo(ref ll, ref hl, gainl, gainh, temp_inp);
                     }
+                    if (run_trim)
                     {
                         double tempboard;
                         float tempok;
@@ -401,6 +403,7 @@ public partial class TrimSettingViewModel : BaseViewModel
                         tempboard = (tempok * md_Declarations.Board[2, Convert.ToInt32(Name)] / md_Declarations.Board[1, Convert.ToInt32(Name)] * md_Declarations.Board[30, Convert.ToInt32(Name)] - md_Declarations.Board[30, Convert.ToInt32(Name)]);
                         md_Declarations.Board_trim[1, Convert.ToInt32(Name)] = tempboard;
                     }
+                    run_trim = true;
                 }
                 break;
             case "RIVolT":
@@ -472,19 +475,22 @@ public partial class TrimSettingViewModel : BaseViewModel
                         var res =  await warning.ShowAsync();
                         if (res == ButtonResult.Ok)
                         {
-                            // ll is assigned first, so the hl line uses the new ll, not the old
-                            // one.
-                            ll = (float)(md_Declarations.Board[9, Convert.ToInt32(Name)] * (ll * gainl / temp_val2 * 100) / md_Declarations.Board[10, Convert.ToInt32(Name)] * 0.98);
+                            // hl is assigned first, so both bounds are built from the old ll.
                             hl = (float)(md_Declarations.Board[9, Convert.ToInt32(Name)] * (ll * gainl / temp_val2 * 100) / md_Declarations.Board[10, Convert.ToInt32(Name)] * 1.02);
+                            ll = (float)(md_Declarations.Board[9, Convert.ToInt32(Name)] * (ll * gainl / temp_val2 * 100) / md_Declarations.Board[10, Convert.ToInt32(Name)] * 0.98);
                         }
                         else
                         {
-                            md_Declarations.IIN_Cal_Gain[0, Convert.ToInt32(Name)] = md_Conversion.EXP_Select((float)md_Declarations.Board[10, Convert.ToInt32(Name)], 1023);
-                            md_Declarations.IIN_Cal_Gain[1, Convert.ToInt32(Name)] = (int)Math.Round((float)(md_Declarations.Board[10, Convert.ToInt32(Name)] / (Math.Pow(2, md_Declarations.IIN_Cal_Gain[0, Convert.ToInt32(Name)]))));
+                            // Cancel writes back the gain of the current trim Board_trim[0] and
+                            // skips the search.
+                            temp = (float)(md_Declarations.Board[9, Convert.ToInt32(Name)] * md_Declarations.Board_trim[0, Convert.ToInt32(Name)] / md_Declarations.Board[10, Convert.ToInt32(Name)]);
+                            md_Declarations.IIN_Cal_Gain[0, Convert.ToInt32(Name)] = md_Conversion.EXP_Select((float)temp, 1023);
+                            md_Declarations.IIN_Cal_Gain[1, Convert.ToInt32(Name)] = (int)Math.Round((float)(temp / (Math.Pow(2, md_Declarations.IIN_Cal_Gain[0, Convert.ToInt32(Name)]))));
                             md_Conversion.Set_Val("IIN_Cal_Gain", Convert.ToInt32(Name));
+                            run_trim = false;
                         } 
                     }
-                    while ((Math.Abs(hm - lm) != 0))
+                    while (run_trim && (Math.Abs(hm - lm) != 0))
                     {
                         md_Declarations.IIN_Cal_Gain[0, Convert.ToInt32(Name)] = md_Conversion.EXP_Select(ll, 1023);
                         md_Declarations.IIN_Cal_Gain[1, Convert.ToInt32(Name)] = (int)Math.Round((float)(ll / (Math.Pow(2, md_Declarations.IIN_Cal_Gain[0, Convert.ToInt32(Name)]))));{ lm = md_Declarations.IIN_Cal_Gain[1, Convert.ToInt32(Name)]; }
@@ -502,6 +508,7 @@ public partial class TrimSettingViewModel : BaseViewModel
                         // when both round to the same mantissa.
                         md_Conversion.new_trim_val(ref ll, ref hl, gainl, gainh, temp_val2);
                     }
+                    if (run_trim)
                     {
                         float tempboard;
                         // The trimmed board value is ll scaled by the ratio between the read gain
@@ -509,6 +516,7 @@ public partial class TrimSettingViewModel : BaseViewModel
                         tempboard = (float)(ll * 100 * gainl / temp_val2);
                         md_Declarations.Board_trim[0, Convert.ToInt32(Name)] = tempboard;
                     }
+                    run_trim = true;
                 } 
                 break;
             case "RICurrT":
@@ -630,35 +638,38 @@ public partial class TrimSettingViewModel : BaseViewModel
                     md_Aardvark_RALDAREN.Delay(50);
                     md_Conversion.Get_Val("Output_Current", Convert.ToInt32(Name));
                     gainh = md_Declarations.Output_Current[mode, Convert.ToInt32(Name)];
-                    // test_val is computed but never read; the warning box below is shown whatever
-                    // trim_check returns.
+                    // test_val is the gain trim_check interpolates for the meter value; the warning
+                    // box below is shown only when it falls outside l..p.
                     float test_val = md_Conversion.trim_check(l, p, gainl1, gainh, temp_val3);
-                    var warning = MessageBoxManager.GetMessageBoxStandard(new MessageBoxStandardParams
+                    if (test_val < l || test_val > p)
                     {
-                        ContentTitle = "Warning",
-                        ContentMessage = "AThe Nominal register value is outside the expected value. Do you want to over-write the value?",
-                        ButtonDefinitions = ButtonEnum.OkCancel,
-                        Icon = Icon.Warning,
-                        WindowStartupLocation = Avalonia.Controls.WindowStartupLocation.CenterScreen,
-                        InputParams = new InputParams()
-                    });
+                        var warning = MessageBoxManager.GetMessageBoxStandard(new MessageBoxStandardParams
+                        {
+                            ContentTitle = "Warning",
+                            ContentMessage = "AThe Nominal register value is outside the expected value. Do you want to over-write the value?",
+                            ButtonDefinitions = ButtonEnum.OkCancel,
+                            Icon = Icon.Warning,
+                            WindowStartupLocation = Avalonia.Controls.WindowStartupLocation.CenterScreen,
+                            InputParams = new InputParams()
+                        });
 
-                    var res2 =  await warning.ShowAsync();
-                    if (res2 == ButtonResult.Ok)
-                    {
-                        // l is updated first, so p is built from the new l.
-                        l = (float)(l * gainl1 / temp_val3 * 0.98);
-                        p = (float)(l * gainl1 / temp_val3 * 1.02);
-                    }
-                    else
-                    {
-                        md_Declarations.IOUT_Cal_Gain[0, Convert.ToInt32(Name)] = md_Conversion.EXP_Select((float)md_Declarations.Board_trim[2, Convert.ToInt32(Name)], 1023);
-                        md_Declarations.IOUT_Cal_Gain[1, Convert.ToInt32(Name)] = (int)Math.Round((float)(md_Declarations.Board_trim[2, Convert.ToInt32(Name)] / (Math.Pow(2, md_Declarations.IOUT_Cal_Gain[0, Convert.ToInt32(Name)]))));
-                        md_Conversion.Set_Val("IOUT_Cal_Gain", Convert.ToInt32(Name));
-                        md_Aardvark_RALDAREN.Delay(50);
-                        // Cancel restores the nominal Board_trim[2] gain and skips the search;
-                        // run_trim is reset below for the next call.
-                        run_trim = false;
+                        var res2 =  await warning.ShowAsync();
+                        if (res2 == ButtonResult.Ok)
+                        {
+                            // p is updated first, so both bounds are built from the old l.
+                            p = (float)(l * gainl1 / temp_val3 * 1.02);
+                            l = (float)(l * gainl1 / temp_val3 * 0.98);
+                        }
+                        else
+                        {
+                            md_Declarations.IOUT_Cal_Gain[0, Convert.ToInt32(Name)] = md_Conversion.EXP_Select((float)md_Declarations.Board_trim[2, Convert.ToInt32(Name)], 1023);
+                            md_Declarations.IOUT_Cal_Gain[1, Convert.ToInt32(Name)] = (int)Math.Round((float)(md_Declarations.Board_trim[2, Convert.ToInt32(Name)] / (Math.Pow(2, md_Declarations.IOUT_Cal_Gain[0, Convert.ToInt32(Name)]))));
+                            md_Conversion.Set_Val("IOUT_Cal_Gain", Convert.ToInt32(Name));
+                            md_Aardvark_RALDAREN.Delay(50);
+                            // Cancel restores the nominal Board_trim[2] gain and skips the search;
+                            // run_trim is reset below for the next call.
+                            run_trim = false;
+                        }
                     }
                     if (run_trim)
                     {

@@ -95,6 +95,31 @@ public class Adp1055FaultAndAlertPagesTests
         root.ApplyCommand.Execute(null);
         Assert.NotEqual(nominal, Linear(0xFE58), 3);
         Assert.Equal(VinScale(), Linear(0xFE58), 3);
+
+        // Cancel on the warning writes back the scale of the trim in use and keeps that trim.
+        double trimmed = md_Declarations.Board_trim[1, 0];
+        using (var boxes = new MessageBoxes())
+        {
+            trim.TIVolClickCommand.Execute(null);
+            boxes.Answer("Enter measured input Voltage on the meter", "49.5", "OkButton");
+            boxes.Answer("The Nomial register value is outside the expected value. Do you want to over-write the value?", null, "Cancel");
+        }
+        root.ApplyCommand.Execute(null);
+        Assert.Equal(trimmed, md_Declarations.Board_trim[1, 0]);
+        Assert.Equal(VinScale(), Linear(0xFE58), 3);
+
+        // So does Cancel on the input current's warning: IIN_CAL_GAIN (0xFE59) takes
+        // N1 * trim / N2 again.
+        double currentTrim = md_Declarations.Board_trim[0, 0];
+        using (var boxes = new MessageBoxes())
+        {
+            trim.TICurrClickCommand.Execute(null);
+            boxes.Answer("Enter measured input Current on the meter", "2", "OkButton");
+            boxes.Answer("The Nomial register value is outside the expected value. Do you want to over-write the value?", null, "Cancel");
+        }
+        root.ApplyCommand.Execute(null);
+        Assert.Equal(currentTrim, md_Declarations.Board_trim[0, 0]);
+        Assert.Equal(md_Declarations.Board[9, 0] * currentTrim / md_Declarations.Board[10, 0], Linear(0xFE59), 3);
     }
 
     [AvaloniaFact]
@@ -229,7 +254,7 @@ public class Adp1055FaultAndAlertPagesTests
             {
                 box.GetVisualDescendants().OfType<TextBox>().Single(text => !text.IsReadOnly && text.IsEffectivelyVisible).Text = input;
             }
-            Button ok = box.GetVisualDescendants().OfType<Button>().Single(item => item.Name == button);
+            Button ok = box.GetVisualDescendants().OfType<Button>().Single(item => item.Name == button || item.Content as string == button);
             Point center = ok.TranslatePoint(new Point(ok.Bounds.Width / 2, ok.Bounds.Height / 2), box).Value;
             box.MouseDown(center, MouseButton.Left);
             box.MouseUp(center, MouseButton.Left);
