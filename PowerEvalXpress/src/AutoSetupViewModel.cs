@@ -167,18 +167,18 @@ public partial class AutoSetupViewModel : BaseViewModel
             {
                 case 0:
                     {
-                        // N1Input is only assigned later, at index 9. On the first load it is
-                        // null, so the Board value is used. On later loads, the rounded value from
-                        // the previous pass is shown instead.
-                        if(N1Input == null)
+                        // On the first load TopoInputVal is null, so the Board value is used. On
+                        // later loads, the input voltage already shown is kept and rounded, as
+                        // the turns are below.
+                        if(TopoInputVal == null)
                         {
                             TopoInputVal = md_Declarations.Board[i, Conversions.ToInteger(Name)].ToString();
                             Txtbx_InputVoltage = md_Declarations.Board[i, Conversions.ToInteger(Name)].ToString();
                         }
                         else
                         {
-                            TopoInputVal = System.Math.Round(Convert.ToDouble(N1Input)).ToString();
-                            Txtbx_InputVoltage = System.Math.Round(Convert.ToDouble(N1Input)).ToString();
+                            TopoInputVal = System.Math.Round(Convert.ToDouble(TopoInputVal)).ToString();
+                            Txtbx_InputVoltage = System.Math.Round(Convert.ToDouble(TopoInputVal)).ToString();
                         }
                         break;
                     }

@@ -64,11 +64,15 @@ public class Adp1055AutoSetupTests
         page.ThirdPanelNextCommand.Execute(null);
         page.Cmbx_SR1 = 1;
         Assert.True(page.FourthPanel);
+        // Input current sense N1 of 3 turns.
+        page.N1Input = "3";
 
         page.FourthPanelSubmitCommand.Execute(null);
         root.ApplyCommand.Execute(null);
 
         Assert.False(page.FourthPanel);
+        // The page, shown again, keeps the input voltage in its input voltage boxes.
+        Assert.Equal(("48", "48"), (page.Txtbx_InputVoltage, page.TopoInputVal));
         Assert.Equal(5, VoutCommandOnChip(), 3);
         // Output divider R1 = 5 V - 1, R2 = 1: VOUT_SCALE_LOOP 1 / 5.
         Assert.Equal(0.2, LinearOnChip(0x29), 3);
