@@ -59,6 +59,15 @@ public class OBDEREN4015Tests
         Assert.Equal("49000", counter.QDecimalTextBox); // not recomputed from the rounded percent
         counter.ResetCoulombCounter();
         Assert.Equal(16384, device.Word(0x13)); // the count goes to the chip as hex text
+
+        // With the empty mark at 0 and no low limit, the low-count alert (0x0D bit 13) still
+        // turns on and off.
+        counter.Q0DecimalTextBox = "0";
+        counter.Q0LimitDecimalTextBox = "";
+        counter.Q0LimitEnableCheckBox = true;
+        Assert.Equal(0x2000, device.Word(0x0D) & 0x2000);
+        counter.Q0LimitEnableCheckBox = false;
+        Assert.Equal(0, device.Word(0x0D) & 0x2000);
     }
 
     [AvaloniaFact]

@@ -286,9 +286,9 @@ namespace Power_EvalXpress.OBDEREN4015
             {
                 if (string.IsNullOrEmpty(Q0LimitDecimalTextBox) || ushort.Parse(Q0LimitDecimalTextBox) == 0)
                 {
-                    // An empty or zero low limit defaults to one below the empty mark. For
-                    // example, Q0 = 1000 gives 999.
-                    Q0LimitDecimalTextBox = (ushort.Parse(Q0DecimalTextBox) - 1).ToString();
+                    // An empty or zero low limit defaults to one below the empty mark, but not
+                    // below 0. For example, Q0 = 1000 gives 999 and Q0 = 0 gives 0.
+                    Q0LimitDecimalTextBox = Math.Max(ushort.Parse(Q0DecimalTextBox) - 1, 0).ToString();
                 }
                 if (Q0LimitEnableCheckBox)
                 {
