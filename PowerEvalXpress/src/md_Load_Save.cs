@@ -657,6 +657,13 @@ namespace Power_EvalXpress
                         }
                     }
                 }
+                // A register-only load keeps the current Board values, also from a file with no
+                // board lines.
+                else if (load_type == "Cmd")
+                {
+                    for (k = 0; k <= 37; k++)
+                        md_Declarations.Board_Temp[k, id] = md_Declarations.Board[k, id];
+                }
 
                 coefficiant_list = new List<double>();
                 k = 0;
@@ -934,16 +941,15 @@ namespace Power_EvalXpress
                             if (md_Declarations.SMB_Val[j, id] < 256)
                             {
 
-                                // Values of 256 or more get no padding here, while values below
-                                // 256 get "00". The text therefore matches Save_Settings only for
-                                // words below 16 or of 4096 and above.
+                                // Every word takes four hex digits, as Save_Settings writes it:
+                                // "00" below 256, padding from 256 on.
                                 pmbus_temp = pmbus_temp + "00" + Conversion.Hex(md_Declarations.SMB_Val[j, id]);
 
                             }
                             else
                             {
 
-                                pmbus_temp = pmbus_temp + Conversion.Hex(md_Declarations.SMB_Val[j, id]);
+                                pmbus_temp = pmbus_temp + Conversion.Hex(md_Declarations.SMB_Val[j, id]).PadLeft(4, '0');
                             }
                         }
 

@@ -71,6 +71,14 @@ public class Adp1055DataFilesTests
         Assert.Equal(alert, md_Declarations.SMB_Val[1, 0]);
         Assert.Equal(33, md_Declarations.Board[4, 0]);
         Assert.Equal(48, md_Declarations.Board[0, 0]);
+
+        // A register-only load keeps the board values, also from a file with no board lines.
+        string registers = Path.GetTempFileName();
+        File.WriteAllLines(registers, File.ReadLines(FullBridge).TakeWhile(line => line != "Board Settings"));
+        md_Declarations.Board[4, 0] = 21;
+        md_Load_Save.Load_Settings(registers, 0, "Cmd");
+        File.Delete(registers);
+        Assert.Equal(21, md_Declarations.Board[4, 0]);
     }
 
     [AvaloniaFact]

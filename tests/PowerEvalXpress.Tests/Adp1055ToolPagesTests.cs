@@ -99,6 +99,9 @@ public class Adp1055ToolPagesTests
             Assert.True(Directory.Exists(Path.Combine(tempHome, "Documents", "DortaTor Inc", "ADP1055")));
             Environment.SetEnvironmentVariable("HOME", home);
 
+            // An SMBALERT mask below 16 on status 0x79 gives a word of three hex digits.
+            int alert = 0x01 * 256 + 0x79;
+            md_Aardvark_RALDAREN.I2C(0, 27, "W", 15, 0, ref alert);
             await root.SaveSettingsCommand.ExecuteAsync(file);
             vm.DeviceCheckSumCommand.Execute(null);
             // What the file button does once the file is picked.
