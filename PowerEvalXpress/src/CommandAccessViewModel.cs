@@ -572,12 +572,13 @@ namespace Power_EvalXpress
                 var loopTo1 = 0x15;
                 for (j = 0; j <= loopTo1; j++)
                 {
-                    if (field_val.Substring(i, 1) != keys[j])
+                    if (field_val.Substring(i, 1) == keys[j])
                     {
-                        retVal = false;
                         break;
                     }
                 }
+                // Valid only when some key matched before the list ran out.
+                retVal = j <= loopTo1;
                 if (!retVal)
                 {
                     break;
@@ -610,6 +611,9 @@ namespace Power_EvalXpress
             byte[] TempArray = new byte[33];
             int arrindex = 0;
             int TempValue;
+            // An odd digit count takes a leading 0, so the first digit is the high half of the
+            // last byte instead of being dropped.
+            data = data.PadLeft(data.Length + data.Length % 2, '0');
             // reverse back the loaded string into data
             for (int i = data.Length - 2; i >= 0; i -= 2)
             {
@@ -715,8 +719,9 @@ namespace Power_EvalXpress
                     if (!hexbox)
                         TxbxDataHex = Conversion.Hex(Conversion.Val(Tbx_DataDec));
                     isBinClicked = false;
-                    // Convert.ToInt32 throws on text Val would accept, such as "12a" or "1.5".
-                    Dec_2Bin(Convert.ToInt32(Tbx_DataDec));
+                    // The bits take the number Val reads, as the hex box does, so text such as
+                    // "12a" shows 12.
+                    Dec_2Bin(Conversions.ToInteger(Conversion.Val(Tbx_DataDec)));
                     isBinClicked = true;
                 }
             }

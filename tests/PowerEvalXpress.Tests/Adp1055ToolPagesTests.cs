@@ -64,6 +64,9 @@ public class Adp1055ToolPagesTests
         vm.BtnReadClickCommand.Execute(null);
         Assert.Equal("345", vm.TxbxDataHex);
         Assert.Equal("837", vm.Tbx_DataDec);
+        // Decimal text with a trailing letter counts as the number in front of it.
+        vm.Tbx_DataDec = "837a";
+        Assert.Equal("345", vm.TxbxDataHex);
 
         // KEY_CODE, a block command: the text shows the last byte first.
         vm.DataGridInd = vm.CodeName.IndexOf(vm.CodeName.Single(row => row.Code == "D7h"));
@@ -79,6 +82,11 @@ public class Adp1055ToolPagesTests
         vm.Tbx_dataBlockTxt = "";
         vm.BtnReadClickCommand.Execute(null);
         Assert.Equal("11223344", vm.Tbx_dataBlockTxt);
+        // An odd digit count: the first digit is the last byte's high half.
+        vm.Tbx_dataBlockTxt = "1223344";
+        vm.WriteBtnCommand.Execute(null);
+        md_Aardvark_RALDAREN.block_read_write(0, 0xD7, "R", ref block, ref length);
+        Assert.Equal(new byte[] { 4, 0x44, 0x33, 0x22, 0x01 }, block[..5]);
     }
 
     [AvaloniaFact]
