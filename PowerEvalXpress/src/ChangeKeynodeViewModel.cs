@@ -2,6 +2,7 @@ using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace Power_EvalXpress
 {
@@ -268,9 +269,9 @@ namespace Power_EvalXpress
                     // becomes "12345678", and the pairs are then taken from the end:
                     // 0x78,0x56,0x34,0x12. The length check applies to the typed text, not to the
                     // converted digits, which are padded to 8.
-                    CHR = Convert.ToString((Microsoft.VisualBasic.CompilerServices.Conversions.ToLong(Txt2)), 16).PadLeft(8, '0').ToCharArray();
-                    if (Txt2.Length == 10)
+                    if (Txt2.Length == 10 && Txt2.All(char.IsDigit))
                     {
+                        CHR = Convert.ToString((Microsoft.VisualBasic.CompilerServices.Conversions.ToLong(Txt2)), 16).PadLeft(8, '0').ToCharArray();
                         for (int K = 7; K >= 0; K -= 2)
                         {
                             l = Microsoft.VisualBasic.CompilerServices.Conversions.ToInteger("&H" + Microsoft.VisualBasic.CompilerServices.Conversions.ToString(CHR[K - 1]) + Microsoft.VisualBasic.CompilerServices.Conversions.ToString(CHR[K]));
@@ -288,7 +289,7 @@ namespace Power_EvalXpress
                 }
                 else
                 {
-                    if (Txt2.Length == 8)
+                    if (Txt2.Length == 8 && Txt2.All(Uri.IsHexDigit))
                     {
                         // Hex input uses the same pairing from the last digit back, so "AABBCCDD"
                         // is stored as 0xDD,0xCC,0xBB,0xAA.
@@ -332,11 +333,10 @@ namespace Power_EvalXpress
                 {
                     int Size2 = 4;
                     // The old keycode is sent again right before the new one, so the write follows
-                    // an accepted unlock. The memory is then locked again.
+                    // an accepted unlock.
                     md_Aardvark_RALDAREN.block_read_write(md_Declarations.Selected_ID, 0xD7, "W", ref new_key_buff, ref Size2);
                     int SIZ3 = 4;
                     md_Aardvark_RALDAREN.block_read_write(md_Declarations.Selected_ID, 0xD7, "W", ref user_key_buff, ref SIZ3);
-                    stat = Microsoft.VisualBasic.CompilerServices.Conversions.ToInteger(md_Conversion.Set_Val("Lock EEPROM", md_Declarations.Selected_ID, false));
                     LblWarning_Visible = true;
                     Lbl_warning = "Keycode changed.";
                     // This records that a keycode has been entered for slot 0.
@@ -350,6 +350,8 @@ namespace Power_EvalXpress
                     Lbl_warning = "Wrong current keycode.";
                     change_new = false;
                 }
+                // The memory is locked again whether or not the new keycode was written.
+                stat = Microsoft.VisualBasic.CompilerServices.Conversions.ToInteger(md_Conversion.Set_Val("Lock EEPROM", md_Declarations.Selected_ID, false));
 
 
             }

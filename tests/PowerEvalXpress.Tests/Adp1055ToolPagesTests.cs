@@ -205,7 +205,17 @@ public class Adp1055ToolPagesTests
         vm.Txt2 = vm.Txt3 = "FFFFFFFF";
         vm.Finish_ClickCommand.Execute(null);
         Assert.Equal("Wrong current keycode.", vm.Lbl_warning);
+        // The memory is locked again (EEPROM_PASSWORD 0xD5 takes 1) after a refused key too.
+        root.ApplyCommand.Execute(null);
+        int eepromLock = 0;
+        md_Aardvark_RALDAREN.I2C(0, 0xD5, "R", 7, 0, ref eepromLock);
+        Assert.Equal(1, eepromLock);
+        // A new key that is not hex is refused, not sent.
         vm.Txt1 = "0000FFFF";
+        vm.Txt2 = vm.Txt3 = "FFFFFFFG";
+        vm.Finish_ClickCommand.Execute(null);
+        Assert.Equal("Password should be 8 hex digits.", vm.Lbl_warning);
+        vm.Txt2 = vm.Txt3 = "FFFFFFFF";
         vm.Finish_ClickCommand.Execute(null);
         Assert.Equal("Keycode changed.", vm.Lbl_warning);
 
