@@ -244,6 +244,13 @@ public class Adp1055ToolPagesTests
         Assert.Equal(("1", "-1", "63489"), (vm.InpmenTxt, vm.InpexpTxt, vm.InpdecTxt));
         Assert.Equal(0.5, double.Parse(vm.InpTxt));
 
+        // A signed 16-bit mantissa: 3.3 = 27034 x 2^-13, packed as 5 + 16 bits.
+        vm.Cmb_men_bits_SelectedIndex = 1;
+        vm.IsChecked = true;
+        vm.InpTxt = "3.3";
+        vm.CalculateCommand.Execute(null);
+        Assert.Equal(("13699A", "27034", "-13"), (vm.InphexTxt, vm.InpmenTxt, vm.InpexpTxt));
+
         // A value that is no number is reported in a message box over the main window.
         vm.InpTxt = "3,3V";
         vm.CalculateCommand.Execute(null);

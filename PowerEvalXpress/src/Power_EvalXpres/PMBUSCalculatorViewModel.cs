@@ -174,9 +174,9 @@ namespace Power_EvalXpres
                         men_val = men_valint;
                     }
                     exp_val1 = (int)Math.Round(md_Conversion.Compliment("R", exp_val, 5));
-                    // Packs the word as 5 exponent bits then 11 mantissa bits. This layout is
-                    // fixed at 11 here even when the combo selects 16.
-                    string val = Convert.ToString(exp_val1, 2).PadLeft(5, '0') + Convert.ToString(men_val, 2).PadLeft(11, '0');
+                    // Packs the word as 5 exponent bits then the mantissa bits (11 or 16, as the
+                    // combo selects), the layout PMB_calc reads back.
+                    string val = Convert.ToString(exp_val1, 2).PadLeft(5, '0') + Convert.ToString(men_val, 2).PadLeft(men_cbx_read(), '0');
                     InpbinTxt = val;
                     InpdecTxt = Convert.ToInt32(val, 2).ToString();
                     InphexTxt = Conversion.Hex(Convert.ToInt32(val, 2));
@@ -205,7 +205,7 @@ namespace Power_EvalXpres
                     men_val1 = Conversions.ToInteger(InpmenTxt);
                 }
                 int exp_val = (int)Math.Round(md_Conversion.Compliment("R", Conversions.ToSingle(InpexpTxt), 5));
-                string val = Convert.ToString(exp_val, 2).PadLeft(5, '0') + Convert.ToString(men_val1, 2).PadLeft(11, '0');
+                string val = Convert.ToString(exp_val, 2).PadLeft(5, '0') + Convert.ToString(men_val1, 2).PadLeft(men_cbx_read(), '0');
                 InpbinTxt = val;
                 InpdecTxt = Convert.ToInt32(val, 2).ToString();
                 InphexTxt = Conversion.Hex(Convert.ToInt32(val, 2));
