@@ -214,10 +214,10 @@ internal class BadgeAdorner : Canvas, IDisposable
         y = ((adornedSize.Height - badgeSize.Height) / 2).Round();
         break;
       case AdornmentVerticalAlignment.Bottom:
-        y = (adornedSize.Height / 2).Round() - badgeSize.Height;
+        y = (adornedSize.Height / 2).Round();
         break;
       case AdornmentVerticalAlignment.Top:
-        y = (adornedSize.Height / 2).Round();
+        y = (adornedSize.Height / 2).Round() - badgeSize.Height;
         break;
       case AdornmentVerticalAlignment.OutsideTop:
         y = 0;
